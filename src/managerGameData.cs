@@ -382,6 +382,13 @@ public class managerGameData : MonoBehaviour {
 
 		// Must run before anything reads saveData by index, including updateSaveDataBasic.
 		initializeSaveData();
+		// Saved entries (SaveDataManager) replace the defaults, and the stars come back as fragments.
+		for (int i = 0; i < saveData.Count; i++) {
+			saveData[i] = PlayerPrefs.GetString(SaveDataManager.keyPrefix + i, saveData[i]);
+		}
+		for (int k = 0; k < 5; k++) {
+			list_wyvernFragments[k] = saveData[2 * k] == "1" ? 1 : 0;
+		}
 		
 		audioPlayer = new AudioSource();
 

@@ -17,8 +17,8 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return _parent == null ? localPosition : _parent.position + localPosition; }
-			set { localPosition = _parent == null ? value : value - _parent.position; }
+			get { return ReferenceEquals(_parent, null) ? localPosition : _parent.position + localPosition; }
+			set { localPosition = ReferenceEquals(_parent, null) ? value : value - _parent.position; }
 		}
 		public Vector3 eulerAngles
 		{
@@ -33,13 +33,13 @@ namespace UnityEngine
 			set
 			{
 				Vector3 world = position;
-				if (_parent != null) _parent.children.Remove(this);
+				if (!ReferenceEquals(_parent, null)) _parent.children.RemoveAll(c => ReferenceEquals(c, this));
 				_parent = value;
-				if (_parent != null) _parent.children.Add(this);
+				if (!ReferenceEquals(_parent, null)) _parent.children.Add(this);
 				position = world;
 			}
 		}
-		public Transform root { get { Transform t = this; while (t._parent != null) t = t._parent; return t; } }
+		public Transform root { get { Transform t = this; while (!ReferenceEquals(t._parent, null)) t = t._parent; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }

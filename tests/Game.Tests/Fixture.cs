@@ -23,6 +23,7 @@ namespace Tests
 		protected static void Load(string scene)
 		{
 			Application.LoadLevel(scene);
+			World.LoadLevel();
 			World.Step();
 		}
 
