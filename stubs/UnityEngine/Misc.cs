@@ -34,17 +34,21 @@ namespace UnityEngine
 		public static void Vibrate() { vibrations++; }
 	}
 
-	public class AudioClip : Object { }
+	/// <summary>A placeholder clip: a name and a length (music a long one, sounds a short one).</summary>
+	public class AudioClip : Object { public float length = 1f; }
 
 	public class AudioSource : Behaviour
 	{
 		float _volume = 1f;
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying { get; private set; }
+		bool playing;
+		float startTime;
+		/// <summary>A clip that does not loop stops when its length has run out.</summary>
+		public bool isPlaying { get { return playing && (loop || clip == null || Time.time - startTime < clip.length); } }
 		public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { playing = clip != null; startTime = Time.time; }
+		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip shot) { lastOneShot = shot; }
 		public void PlayOneShot(AudioClip shot, float volumeScale) { lastOneShot = shot; }
 		/// <summary>The last clip given to PlayOneShot (state only).</summary>

@@ -24,7 +24,7 @@ namespace UnityEngine
 			string file = Path.Combine(root, path + ".prefab");
 			if (File.Exists(file)) o = Prefab.load(file);
 			else if (path.StartsWith("Graphic/")) o = new Texture2D(64, 64) { name = Path.GetFileName(path) };
-			else if (path.StartsWith("Audio/")) o = new AudioClip { name = Path.GetFileName(path) };
+			else if (path.StartsWith("Audio/")) o = new AudioClip { name = Path.GetFileName(path), length = path.StartsWith("Audio/Music/") ? 120f : 1f };
 			cache[path] = o;
 			return o;
 		}

@@ -13,5 +13,14 @@ namespace Tests
 			Assert.True(Game.WaitFor("scene_cinematic1", 600));
 			Assert.True(Game.WaitFor("scene_title", 2000));
 		}
+
+		[Fact]
+		public void ATapSkipsTheIntro()
+		{
+			Assert.True(Game.WaitFor("scene_cinematic1", 600));
+			Game.Tap(480, 320);
+			// Unskipped, the intro runs about 760 frames; the tap leaves the first panel's time and the fade.
+			Assert.True(Game.WaitFor("scene_title", 200));
+		}
 	}
 }
