@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -79,10 +80,13 @@ namespace Host
 				foreach (GameObject h in new[] { gm.Hero1, gm.Hero2, gm.Hero3, gm.Hero4 })
 				{
 					managerHero m = h != null ? h.GetComponent<managerHero>() : null;
-					if (m != null) s.WriteLine("hero " + h.name + " class " + m.charClass + " health " + m.charHealthCurrent + " at " + h.transform.position);
+					if (m != null) s.WriteLine("hero " + h.name + " class " + m.charClass + " health " + m.charHealthCurrent + " at " + h.transform.position + " pixel " + Pixel(h.transform.position));
 				}
 			foreach (managerEnemy e in World.all.Select(g => g.GetComponent<managerEnemy>()).Where(c => c != null))
 				s.WriteLine("enemy " + e.gameObject.name + " hp " + e.enemyHP + " at " + e.transform.position);
+			FieldInfo rating = typeof(Mobile_ButtonWorld).GetField("ratingTexture", BindingFlags.Instance | BindingFlags.NonPublic);
+			var worlds = World.all.Select(g => g.GetComponent<Mobile_ButtonWorld>()).Where(b => b != null).OrderBy(b => b.worldIdentity).ToList();
+			if (worlds.Count > 0) s.WriteLine("world buttons " + string.Join(" ", worlds.Select(b => (b.worldIdentity + 1) + ":" + ((Texture)rating.GetValue(b))?.name)));
 			s.WriteLine("music " + (d.audioPlayer && d.audioPlayer.clip != null ? d.audioPlayer.clip.name : "none"));
 			var defaults = new List<string>();
 			for (int i = 0; i < d.saveData.Count; i++)
@@ -92,6 +96,16 @@ namespace Host
 			}
 			s.WriteLine("saveData " + string.Join(" ", defaults));
 			return s.ToString();
+		}
+
+		/// <summary>The screen pixel where the main camera shows a world point (the inverse of ScreenPointToRay).</summary>
+		public static string Pixel(Vector3 p)
+		{
+			Camera c = Camera.main;
+			if (c == null) return "none";
+			double t = Math.Tan(c.fieldOfView * Math.PI / 360.0), aspect = (double)Screen.width / Screen.height;
+			Vector3 d = p - c.transform.position;
+			return string.Format(CultureInfo.InvariantCulture, "{0:F0} {1:F0}", (d.x / d.z / (t * aspect) + 1) / 2 * Screen.width, (d.y / d.z / t + 1) / 2 * Screen.height);
 		}
 
 		public static void Main(string[] args)

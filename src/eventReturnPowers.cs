@@ -100,8 +100,7 @@ public class eventReturnPowers : MonoBehaviour
 					
 					object_stolenPowers.speedMultiplier = 2.5F;
 					
-					// object_stolenPowers is destroyed here, but step 2 writes to it again. That
-					// write relies on the reference still resolving after the Destroy.
+					// The old ring goes here; from step 2 on only object_returningPowers is used.
 					Destroy(object_stolenPowers.gameObject);
 					
 					timerProgressStep = 40.0F;
@@ -115,7 +114,7 @@ public class eventReturnPowers : MonoBehaviour
 				
 				if (timerProgressStep == 0.0F)
 				{
-					object_stolenPowers.speedMultiplier = 0.35F;
+					object_returningPowers.speedMultiplier = 0.35F;
 
 					timerProgressStep = 50.0F;
 					eventStep ++;

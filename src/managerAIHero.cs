@@ -976,7 +976,7 @@ public class managerAIHero : MonoBehaviour {
 					}
 				}
 				
-				atkControl.gravityCurrent = attackMove.y;
+				atkControl.currentGravity = attackMove.y;
 				atkControl.gravityMax = attackMove.y;
 				managerAtk.rotationSpeed = new Vector3(0,0,-800);
 				managerAtk.stopOnTouchTerrain = false;

@@ -563,7 +563,7 @@ public class managerFriendlyBeast : MonoBehaviour {
 					}
 				}
 				managerEffect.mirrorAnimate = true;
-				controllerEffect.gravityCurrent = dur.y;
+				controllerEffect.currentGravity = dur.y;
 				controllerEffect.gravityMax = dur.y;
 				attackPosition.y += 4;
 				objEffect.transform.localScale = new Vector3(1.5f,1.5f,1.5f);
@@ -635,7 +635,7 @@ public class managerFriendlyBeast : MonoBehaviour {
 						manager_actor.speedVertCurrent = charHopMax;
 					}
 				}
-				if (Mathf.Abs(gameObject.transform.position.x-HeroToFollow.transform.position.y) > 8){
+				if (Mathf.Abs(gameObject.transform.position.x-HeroToFollow.transform.position.x) > 8){
 					if (gameObject.transform.position.y < HeroToFollow.transform.position.y){
 						manager_actor.speedVertCurrent = charJumpMax;
 					} else
