@@ -16,7 +16,6 @@ namespace Tests
 			typeof(aicontrol_bossCountSlashulaFinal) };
 
 		static T one<T>() where T : Component { return World.all.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null); }
-		static int count(string name) { return World.all.Count(g => g.name == name + "(Clone)"); }
 		static GameObject Boss { get { return World.all.First(g => g.name.StartsWith("Boss")); } }
 		static managerEnemy Enemy { get { return Boss.GetComponent<managerEnemy>(); } }
 		static Component Script { get { return BossScripts.Select(t => Boss.GetComponent(t)).First(c => c != null); } }

@@ -148,12 +148,18 @@ namespace Tests
 			// Slashula climbs away; the heroes walk on into the ring's event, which swaps the ring and gives the powers back.
 			Assert.True(On.Until(() => back.eventActivated, 400));
 			Assert.True(slashula.transform.position.y > 60);
+			World.Step();
+			Assert.Equal(2f, ring.speedMultiplier);
 			Assert.True(On.Until(() => back.eventStep == 2, 200));
 			managerStolenPowers returning = back.object_returningPowers;
 			Assert.False(ring);
 			Assert.Equal(new Vector3(60, 30, 0), returning.transform.position);
 			Assert.True(On.Until(() => back.eventStep == 3, 100));
 			Assert.Equal(0.35f, returning.speedMultiplier);
+			// The live ring slows down: 50 x 0.35 degrees a second.
+			float turn = returning.transform.eulerAngles.z;
+			Game.Wait(30);
+			Assert.Equal(8.75f, (returning.transform.eulerAngles.z - turn + 360f) % 360f, 0.01f);
 			Assert.True(On.Until(() => !back, 100));
 			Assert.False(returning);
 			loadout(1, 8, 6, 10, 3);
