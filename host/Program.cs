@@ -71,7 +71,7 @@ namespace Host
 		{
 			var s = new StringWriter();
 			managerGameData d = managerGameData.Instance;
-			s.WriteLine("scene " + Application.loadedLevelName);
+			s.WriteLine("in " + Application.loadedLevelName);
 			s.WriteLine("world " + d.currentWorld + " stage " + d.currentStage + " lock " + d.gameLock + " pause " + d.gamePause);
 			s.WriteLine("loadout " + d.equippedPower1 + "," + d.equippedPower2 + "," + d.equippedPower3 + "," + d.equippedPower4 + "," + d.equippedPower5);
 			s.WriteLine(string.Format(CultureInfo.InvariantCulture, "stage time {0:F1} best time {1} status {2}", d.runningStageTime, d.currentBestTime, d.stageStatus));

@@ -65,6 +65,7 @@ namespace Tests
 			return zone;
 		}
 
+		/// <summary>The stage's first or second hero.</summary>
 		public static GameObject Hero(int slot)
 		{
 			gameplayManager gm = World.all.Select(g => g.GetComponent<gameplayManager>()).First(c => c != null);
@@ -104,6 +105,7 @@ namespace Tests
 			Assert.InRange(StageObjects.Hero(1).transform.position.x, 9f, 13f);
 			Assert.Equal(70f, mover.transform.position.x);
 			managerActor actor = mover.GetComponent<managerActor>();
+			// directionToFace 0 ("right" in the script's note): the actor mirrors facing 0, so it walks toward -x.
 			Game.Wait(30);
 			Assert.Equal(0, actor.faceDirection);
 			Assert.Equal(5f, actor.speedHorzCurrent);

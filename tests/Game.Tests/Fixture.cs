@@ -16,6 +16,7 @@ namespace Tests
 		protected WorldTest()
 		{
 			PlayerPrefs.path = prefsFile;
+			UnityEngine.Random.seed = 1;
 			Game.Boot();
 		}
 
