@@ -34,7 +34,6 @@ namespace UnityEngine
 			if (isNull(obj)) return;
 			World.destroyQueue.Add(obj);
 		}
-		public static void Destroy(Object obj, float delay) { Destroy(obj); }
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -49,13 +48,6 @@ namespace UnityEngine
 			if (original is GameObject go) return Cloner.clone(go);
 			if (original is Component c) return Cloner.clone(c.gameObject).GetComponent(c.GetType());
 			return original;
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = o is GameObject g ? g.transform : (o as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return o;
 		}
 	}
 
@@ -173,10 +165,4 @@ namespace UnityEngine
 		internal bool awoken;
 		internal int serial;
 	}
-
-	/// <summary>Marks a private field that a scene or prefab may set, as in Unity.</summary>
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 }

@@ -7,9 +7,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -17,14 +15,13 @@ namespace UnityEngine
 	{
 		public bool enabled;
 		public Vector3 rotationRateUnbiased;
-		public Vector3 rotationRate;
 	}
 
 	public static class Input
 	{
 		static readonly HashSet<string> held = new HashSet<string>();
 		static readonly HashSet<string> down = new HashSet<string>();
-		static bool mouseHeld, mouseDown, mouseUp;
+		static bool mouseDown, mouseUp;
 		public static Vector3 mousePosition;
 		public static Touch[] touches = new Touch[0];
 		public static int touchCount { get { return touches.Length; } }
@@ -33,14 +30,13 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 
 		// The host's side: what the coming frame sees.
-		public static void PressMouse(Vector3 at) { mousePosition = at; mouseDown = true; mouseHeld = true; }
+		public static void PressMouse(Vector3 at) { mousePosition = at; mouseDown = true; }
 		public static void MoveMouse(Vector3 at) { mousePosition = at; }
-		public static void ReleaseMouse(Vector3 at) { mousePosition = at; mouseUp = true; mouseHeld = false; }
+		public static void ReleaseMouse(Vector3 at) { mousePosition = at; mouseUp = true; }
 		/// <summary>A named button held for the coming frame only.</summary>
 		public static void PressButton(string name) { held.Add(name); down.Add(name); }
 
@@ -48,7 +44,6 @@ namespace UnityEngine
 		internal static void reset()
 		{
 			endFrame();
-			mouseHeld = false;
 			mousePosition = Vector3.zero;
 			touches = new Touch[0];
 			gyro = new Gyroscope();

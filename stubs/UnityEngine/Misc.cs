@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime = 1f / 60f;
 		public static float time;
-		public static int frameCount;
 	}
 
 	public static class Application
@@ -30,8 +29,7 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		public static int vibrations;
-		public static void Vibrate() { vibrations++; }
+		public static void Vibrate() { }
 	}
 
 	/// <summary>A placeholder clip: a name and a length (music a long one, sounds a short one).</summary>
@@ -49,10 +47,6 @@ namespace UnityEngine
 		public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
 		public void Play() { playing = clip != null; startTime = Time.time; }
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip shot) { lastOneShot = shot; }
-		public void PlayOneShot(AudioClip shot, float volumeScale) { lastOneShot = shot; }
-		/// <summary>The last clip given to PlayOneShot (state only).</summary>
-		public AudioClip lastOneShot;
 	}
 
 	/// <summary>Kept in a plain file of key=value lines; its path is PlayerPrefs.path.</summary>

@@ -57,15 +57,12 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public float height = 2f;
 		public bool isGrounded { get; private set; }
-		public CollisionFlags collisionFlags { get; private set; }
-		public Vector3 velocity { get; private set; }
 		internal override Vector3 boxSize { get { float d = radius * 2f; return new Vector3(d, Math.Max(height, d), d); } }
 
 		/// <summary>Moves axis by axis; solid colliders (not triggers, not controllers) stop it.</summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
 			CollisionFlags flags = CollisionFlags.None;
-			Vector3 start = transform.position;
 			var solids = World.colliders().Where(c => !c.isTrigger && !(c is CharacterController) && c.transform.root != transform.root).ToList();
 			for (int axis = 0; axis < 3; axis++)
 			{
@@ -87,8 +84,6 @@ namespace UnityEngine
 				}
 			}
 			isGrounded = (flags & CollisionFlags.Below) != 0;
-			collisionFlags = flags;
-			velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
 			return flags;
 		}
 		static float get(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }

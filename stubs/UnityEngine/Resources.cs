@@ -198,7 +198,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool serialized = engineType(t) ? f.Name != "started" && f.Name != "awoken" && f.Name != "serial" && !f.Name.Contains("k__BackingField")
-						: (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized;
+						: f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute));
 					if (!serialized || f.IsInitOnly) continue;
 					f.SetValue(dst, remap(f.GetValue(src), map));
 				}
