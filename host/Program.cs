@@ -80,7 +80,7 @@ namespace Host
 				foreach (GameObject h in new[] { gm.Hero1, gm.Hero2, gm.Hero3, gm.Hero4 })
 				{
 					managerHero m = h != null ? h.GetComponent<managerHero>() : null;
-					if (m != null) s.WriteLine("hero " + h.name + " class " + m.charClass + " health " + m.charHealthCurrent + " at " + h.transform.position + " pixel " + Pixel(h.transform.position));
+					if (m != null) s.WriteLine("hero " + h.name + " class " + m.charClass + " health " + m.charHealthCurrent + " at " + h.transform.position + " pixel " + pixelText(h.transform.position));
 				}
 			foreach (managerEnemy e in World.all.Select(g => g.GetComponent<managerEnemy>()).Where(c => c != null))
 				s.WriteLine("enemy " + e.gameObject.name + " hp " + e.enemyHP + " at " + e.transform.position);
@@ -99,13 +99,19 @@ namespace Host
 		}
 
 		/// <summary>The screen pixel where the main camera shows a world point (the inverse of ScreenPointToRay).</summary>
-		public static string Pixel(Vector3 p)
+		public static Vector2 Pixel(Vector3 p)
 		{
 			Camera c = Camera.main;
-			if (c == null) return "none";
 			double t = Math.Tan(c.fieldOfView * Math.PI / 360.0), aspect = (double)Screen.width / Screen.height;
 			Vector3 d = p - c.transform.position;
-			return string.Format(CultureInfo.InvariantCulture, "{0:F0} {1:F0}", (d.x / d.z / (t * aspect) + 1) / 2 * Screen.width, (d.y / d.z / t + 1) / 2 * Screen.height);
+			return new Vector2((float)((d.x / d.z / (t * aspect) + 1) / 2 * Screen.width), (float)((d.y / d.z / t + 1) / 2 * Screen.height));
+		}
+
+		static string pixelText(Vector3 p)
+		{
+			if (Camera.main == null) return "none";
+			Vector2 v = Pixel(p);
+			return string.Format(CultureInfo.InvariantCulture, "{0:F0} {1:F0}", v.x, v.y);
 		}
 
 		public static void Main(string[] args)

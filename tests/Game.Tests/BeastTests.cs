@@ -36,21 +36,21 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			managerFriendlyBeast horse = null, picky = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				horse = beast(new Vector3(20f, 13f, 0f), 1);
 				horse.attackUnderwater = false;
 				horse.attackPropertyFire = 1;
 				picky = beast(new Vector3(26f, 13f, 0f), 5);
 			});
-			StageObjects.Play();
+			Unlock();
 			GameObject hero1 = StageObjects.Hero(1);
-			Assert.True(StageObjects.Until(() => horse.activated, 300));
+			Assert.True(Until(() => horse.activated, 300));
 			Assert.Same(hero1, horse.HeroToFollow);
 
 			// The oblob at x 50 is within 50: the horse turns to it and shoots a flame ahead of itself at 80.
 			GameObject flame = null;
-			Assert.True(StageObjects.Until(() => (flame = StageObjects.Named("Attack").FirstOrDefault(a =>
+			Assert.True(Until(() => (flame = StageObjects.Named("Attack").FirstOrDefault(a =>
 				a.GetComponent<managerAttackController>().textureImage == Data.list_playerAttackTextures[1])) != null, 200));
 			managerAttackZone zone = flame.GetComponent<managerAttackZone>();
 			Assert.Equal(1, zone.attackPropertyFire);
@@ -71,16 +71,16 @@ namespace Tests
 			Data.equippedPower1 = 7;
 			Load("scene_world1_1");
 			managerFriendlyBeast steed = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				steed = beast(new Vector3(20f, 13f, 0f), 7);
 				steed.rideable = true;
 			});
-			StageObjects.Play();
+			Unlock();
 			GameObject hero1 = StageObjects.Hero(1);
 			managerHero rider = hero1.GetComponent<managerHero>();
 			Assert.Equal(7, rider.charClass);
-			Assert.True(StageObjects.Until(() => steed.currentlyRiding, 300));
+			Assert.True(Until(() => steed.currentlyRiding, 300));
 			Game.Wait(30);
 			Assert.True(rider.currentlyRiding);
 			Assert.Equal(hero1.transform.position + new Vector3(0f, 0f, 1f), steed.transform.position);
@@ -102,14 +102,14 @@ namespace Tests
 			Data.equippedPower1 = 7;
 			Load("scene_world1_1");
 			managerFriendlyBeast bird = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				bird = beast(new Vector3(30f, 17f, 0f), 7);
 				bird.flyingCarry = true;
 				bird.GetComponent<managerActor>().flying = true;
 				bird.gameObject.AddComponent<aicontrol_wavyflightBefriendable>();
 			});
-			StageObjects.Play();
+			Unlock();
 			float low = 17f, high = 17f;
 			for (int i = 0; i < 90; i++)
 			{
@@ -124,7 +124,7 @@ namespace Tests
 
 			GameObject hero1 = StageObjects.Hero(1);
 			managerActor flier = hero1.GetComponent<managerActor>();
-			Assert.True(StageObjects.Until(() => bird.currentlyFlyingCarry, 300));
+			Assert.True(Until(() => bird.currentlyFlyingCarry, 300));
 			Game.Wait(30);
 			Assert.True(flier.flying && flier.flyWithWingFlap);
 			Assert.Equal(hero1.transform.position + new Vector3(0f, 8f, 1f), bird.transform.position);
@@ -145,7 +145,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			managerFriendlyBeast swimmer = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				// 13 to the right of the heroes' start (0, 13) and 10 above it, in water.
 				swimmer = beast(new Vector3(13f, 23f, 0f), 1);
@@ -168,9 +168,9 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			managerFriendlyBeast horse = null;
-			StageObjects.Scene(() => horse = beast(new Vector3(10f, 13f, 0f), 1));
-			StageObjects.Play();
-			Assert.True(StageObjects.Until(() => horse.activated, 300));
+			Scene(() => horse = beast(new Vector3(10f, 13f, 0f), 1));
+			Unlock();
+			Assert.True(Until(() => horse.activated, 300));
 			Assert.Same(StageObjects.Hero(1), horse.HeroToFollow);
 			// The last of its health gone, the first hero dies and is removed.
 			StageObjects.Hero(1).GetComponent<managerHero>().charHealthCurrent = 0;

@@ -15,18 +15,10 @@ namespace Tests
 			typeof(aicontrol_bossDracuroll), typeof(aicontrol_bossFlamula), typeof(aicontrol_bossSlashula1), typeof(aicontrol_bossSlashula2),
 			typeof(aicontrol_bossCountSlashulaFinal) };
 
-		static T one<T>() where T : Component { return World.all.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null); }
 		static GameObject Boss { get { return World.all.First(g => g.name.StartsWith("Boss")); } }
 		static managerEnemy Enemy { get { return Boss.GetComponent<managerEnemy>(); } }
 		static Component Script { get { return BossScripts.Select(t => Boss.GetComponent(t)).First(c => c != null); } }
 		static int Mode { get { return (int)Script.GetType().GetField("aiMode").GetValue(Script); } }
-		static managerHero Hero(int i) { gameplayManager m = one<gameplayManager>(); return (i == 1 ? m.Hero1 : m.Hero2).GetComponent<managerHero>(); }
-
-		static bool WaitUntil(Func<bool> done, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !done(); i++) World.Step();
-			return done();
-		}
 
 		/// <summary>Loads the boss stage, runs it until play unlocks and holds the heroes back at the start.</summary>
 		static void Play(string scene, int world, int stage)
@@ -71,7 +63,7 @@ namespace Tests
 			if (world == 6) foreach (int i in new[] { 1, 3, 5, 7 }) Data.saveData[i] = "1";
 			Play(scene, world, stage);
 			managerEnemy e = Enemy;
-			managerEndOfStage goal = one<managerEndOfStage>();
+			managerEndOfStage goal = One<managerEndOfStage>();
 			managerEndOfStageBoss end = goal.GetComponent<managerEndOfStageBoss>();
 			int hp = e.enemyHP;
 			Hit(blocked);
@@ -90,12 +82,12 @@ namespace Tests
 			Assert.False(goal.awoken);
 
 			// The goal comes down and wakes on the ground; the gate under it has sunk; a hero there clears the stage.
-			Assert.True(WaitUntil(() => goal.awoken, 300));
+			Assert.True(Until(() => goal.awoken, 300));
 			Assert.True(goal.transform.GetChild(0).GetComponent<BoxCollider>().bounds.max.y <= Scenes.GroundTop);
 			managerHero h = Hero(1);
 			h.movementLock = false;
 			h.transform.position = new Vector3(Scenes.GoalX, Scenes.GroundTop + 3f, 0f);
-			Assert.True(WaitUntil(() => Data.stageStatus == 1, 300));
+			Assert.True(Until(() => Data.stageStatus == 1, 300));
 			Assert.True(Game.WaitFor(next, 300));
 			if (next != "scene_selectWorld") return;
 
@@ -130,7 +122,7 @@ namespace Tests
 			Assert.Equal(4, Enemy.enemyHP);
 			Assert.Equal(1, Mode);
 			GameObject rock = null;
-			Assert.True(WaitUntil(() => (rock = World.all.FirstOrDefault(g => g.name == "hazard_smallrockIcy(Clone)")) != null, 130));
+			Assert.True(Until(() => (rock = World.all.FirstOrDefault(g => g.name == "hazard_smallrockIcy(Clone)")) != null, 130));
 			Assert.Equal(20f, Math.Abs(rock.GetComponent<managerHazard>().movement.x));
 			Assert.Equal(3, Spawned("hazard_smallrockIcy", 300, () => Mode == 0));
 			Assert.Equal(0, Mode);
@@ -153,9 +145,9 @@ namespace Tests
 			Assert.Equal(1, Mode);
 			Assert.False(e.GetComponent<managerActor>().flying);
 			Assert.True(e.targettable);
-			Assert.True(WaitUntil(() => Boss.transform.position.y < Scenes.GroundTop + 6f, 200));
+			Assert.True(Until(() => Boss.transform.position.y < Scenes.GroundTop + 6f, 200));
 			Assert.Equal(0, Spawned("hazard_fireball", 60));
-			Assert.True(WaitUntil(() => Mode == 0, 560));
+			Assert.True(Until(() => Mode == 0, 560));
 			Assert.True(e.GetComponent<managerActor>().flying && e.GetComponent<aicontrol_wavyflight>().enabled);
 			Assert.False(e.targettable);
 			Assert.True(Spawned("hazard_fireball", 100) > 0);
@@ -176,12 +168,12 @@ namespace Tests
 			Assert.Equal("Untagged", slasher.tag);
 			Assert.True(slasher.transform.position.y > y + 50f);
 
-			Assert.True(WaitUntil(() => Mode == 2, 420));
+			Assert.True(Until(() => Mode == 2, 420));
 			Assert.Equal(6, Spawned("Enemy_darkEnergyBall", 1100, () => Mode == 3));
 			Quaternion axe = c.doubleAxe.rotation;
-			Assert.True(WaitUntil(() => Boss.GetComponent<CharacterController>().isGrounded, 400));
+			Assert.True(Until(() => Boss.GetComponent<CharacterController>().isGrounded, 400));
 			Assert.NotEqual(axe, c.doubleAxe.rotation);
-			Assert.True(WaitUntil(() => Mode == 0, 450));
+			Assert.True(Until(() => Mode == 0, 450));
 			Assert.True(c.controllerWavyFlight.enabled);
 		}
 

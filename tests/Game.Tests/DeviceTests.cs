@@ -10,12 +10,10 @@ namespace Tests
 {
 	public class DeviceTests : WorldTest
 	{
-		static gameplayManager Referee { get { return World.all.Select(g => g.GetComponent<gameplayManager>()).First(c => c != null); } }
 		static GameObject Hero1 { get { return Referee.Hero1; } }
 		static GameObject Hero2 { get { return Referee.Hero2; } }
 		static managerHero M(GameObject hero) { return hero.GetComponent<managerHero>(); }
 		static managerActor A(GameObject hero) { return hero.GetComponent<managerActor>(); }
-		static GameObject[] Clones(string name) { return World.all.Where(g => g.name == name + "(Clone)").ToArray(); }
 
 		/// <summary>Stage 1-1 with the first power as Hero1's class, run until play unlocks.</summary>
 		static void Stage(int power = 1)
@@ -29,20 +27,9 @@ namespace Tests
 		/// <summary>A stage object as a scene holds it: made with its fields set, then woken.</summary>
 		static GameObject Place(Action<GameObject> build, string name, Vector3 at, string tag = "Untagged")
 		{
-			World.BeginScene();
-			GameObject g = Scenes.obj(name, at, tag);
-			build(g);
-			World.EndScene();
+			GameObject g = null;
+			Scene(() => build(g = Scenes.obj(name, at, tag)));
 			return g;
-		}
-
-		/// <summary>A trigger box of the size.</summary>
-		static BoxCollider Box(GameObject g, Vector3 size)
-		{
-			BoxCollider b = g.AddComponent<BoxCollider>();
-			b.size = size;
-			b.isTrigger = true;
-			return b;
 		}
 
 		static GameObject Child(GameObject parent, string name, Vector3 local, string tag = "Untagged")
@@ -60,12 +47,6 @@ namespace Tests
 			return top;
 		}
 
-		static bool WaitUntil(Func<bool> done, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !done(); i++) World.Step();
-			return done();
-		}
-
 		static Vector3 At(GameObject g, float dx, float dy = 0) { return g.transform.position + new Vector3(dx, dy, 0); }
 
 		[Fact]
@@ -75,7 +56,7 @@ namespace Tests
 			managerHero h = M(Hero1);
 			float y0 = Hero1.transform.position.y;
 			float hop = Top(Hero1, 60) - y0;
-			Place(g => { Box(g, new Vector3(30, 6, 10)); g.AddComponent<managerJumpPlatform>().enforceLongJump = true; }, "JumpPad", At(Hero1, 6), "JumpPlatform");
+			Place(g => { Trigger(g, new Vector3(30, 6, 10)); g.AddComponent<managerJumpPlatform>().enforceLongJump = true; }, "JumpPad", At(Hero1, 6), "JumpPlatform");
 			float top = y0;
 			bool fast = false;
 			for (int i = 0; i < 90; i++)
@@ -97,15 +78,15 @@ namespace Tests
 			GameObject root = Place(g =>
 			{
 				p = g.AddComponent<managerPowerPlatform>();
-				Box(Child(g, "Switch", Vector3.zero, "Powerplatform"), new Vector3(4, 10, 10));
+				Trigger(Child(g, "Switch", Vector3.zero, "Powerplatform"), new Vector3(4, 10, 10));
 				p.destinationPoint = Scenes.obj("Destination", At(g, 0, 10));
 				p.walkBlock = block = Scenes.solid("WalkBlock", At(g, 25, 5), new Vector3(2, 10, 10));
 			}, "PowerPlatform", At(Hero1, 5));
-			Assert.True(WaitUntil(() => p.activated, 60));
+			Assert.True(Until(() => p.activated, 60));
 			Assert.Equal(2, M(Hero1).status);
 			Assert.Single(Clones("prop_attackEater"));
-			Assert.True(WaitUntil(() => Clones("TransitionFlashWhite").Length > 0, 90));
-			Assert.True(WaitUntil(() => p.finished, 400));
+			Assert.True(Until(() => Clones("TransitionFlashWhite").Length > 0, 90));
+			Assert.True(Until(() => p.finished, 400));
 			Assert.True(Vector3.Distance(root.transform.position, p.destinationPoint.transform.position) < 2);
 			World.Step();
 			Assert.False(block);
@@ -115,7 +96,7 @@ namespace Tests
 		public void LadderCarriesTheHeroUp()
 		{
 			Stage();
-			Place(g => { Box(g, new Vector3(4, 40, 10)); g.AddComponent<managerLadder>(); }, "Ladder", new Vector3(Hero1.transform.position.x + 3, Scenes.GroundTop + 20, 0));
+			Place(g => { Trigger(g, new Vector3(4, 40, 10)); g.AddComponent<managerLadder>(); }, "Ladder", new Vector3(Hero1.transform.position.x + 3, Scenes.GroundTop + 20, 0));
 			Assert.True(Top(Hero1, 90) > Scenes.GroundTop + 20);
 		}
 
@@ -126,7 +107,7 @@ namespace Tests
 			managerGeyser geyser = null;
 			Place(g =>
 			{
-				Box(g, new Vector3(30, 30, 10));
+				Trigger(g, new Vector3(30, 30, 10));
 				geyser = g.AddComponent<managerGeyser>();
 				geyser.waterGraphic = Child(g, "Water", Vector3.zero).transform;
 			}, "Geyser", new Vector3(Hero1.transform.position.x - 4, Scenes.GroundTop + 15, 0), "Geyser");
@@ -146,7 +127,7 @@ namespace Tests
 		public void WaterMakesTheHeroSwimAndSinkSlowly()
 		{
 			Stage();
-			GameObject water = Place(g => { Box(g, new Vector3(40, 30, 10)); g.AddComponent<MeshRenderer>(); g.AddComponent<managerWater>(); },
+			GameObject water = Place(g => { Trigger(g, new Vector3(40, 30, 10)); g.AddComponent<MeshRenderer>(); g.AddComponent<managerWater>(); },
 				"Water", new Vector3(Hero1.transform.position.x, Scenes.GroundTop + 15, 0), "Water");
 			Hero1.transform.position += new Vector3(0, 20, 0);
 			Game.Wait(60);
@@ -162,11 +143,11 @@ namespace Tests
 			Stage();
 			float before = Data.gameFlyingTargetHeight;
 			GameObject height = null;
-			Place(g => { Box(g, new Vector3(1, 20, 10)); g.AddComponent<managerElevationChanger>().targetPosition = height = Scenes.obj("Height", new Vector3(0, 80, 0)); },
+			Place(g => { Trigger(g, new Vector3(1, 20, 10)); g.AddComponent<managerElevationChanger>().targetPosition = height = Scenes.obj("Height", new Vector3(0, 80, 0)); },
 				"ChangerBehind", At(Hero2, 0));
 			Game.Wait(3);
 			Assert.Equal(before, Data.gameFlyingTargetHeight);
-			Place(g => { Box(g, new Vector3(1, 20, 10)); g.AddComponent<managerElevationChanger>().targetPosition = height; }, "Changer", At(Hero1, 0));
+			Place(g => { Trigger(g, new Vector3(1, 20, 10)); g.AddComponent<managerElevationChanger>().targetPosition = height; }, "Changer", At(Hero1, 0));
 			Game.Wait(3);
 			Assert.Equal(80f, Data.gameFlyingTargetHeight);
 		}
@@ -183,15 +164,15 @@ namespace Tests
 				foreach (bool right in new[] { false, true })
 				{
 					GameObject s = Child(g, right ? "SensorRight" : "SensorLeft", new Vector3(right ? 4 : -4, 0, 0));
-					Box(s, new Vector3(4, 8, 10));
+					Trigger(s, new Vector3(4, 8, 10));
 					managerGuardianCartSensor sensor = s.AddComponent<managerGuardianCartSensor>();
-					BoxCollider boundary = Box(Child(g, "Boundary", new Vector3(right ? 20 : -20, 0, 0)), new Vector3(2, 30, 10));
+					BoxCollider boundary = Trigger(Child(g, "Boundary", new Vector3(right ? 20 : -20, 0, 0)), new Vector3(2, 30, 10));
 					boundary.enabled = false;
-					BoxCollider sign = Box(Child(g, "Movesign", new Vector3(right ? 10 : -10, 0, 0)), new Vector3(2, 10, 10));
+					BoxCollider sign = Trigger(Child(g, "Movesign", new Vector3(right ? 10 : -10, 0, 0)), new Vector3(2, 10, 10));
 					if (right) { cart.sensorRight = sensor; cart.boundaryRight = boundary; cart.movesignRight = sign; }
 					else { cart.sensorLeft = sensor; cart.boundaryLeft = boundary; cart.movesignLeft = sign; }
 				}
-				cart.finishedMovesign = Box(Child(g, "FinishedSign", Vector3.zero), new Vector3(2, 10, 10));
+				cart.finishedMovesign = Trigger(Child(g, "FinishedSign", Vector3.zero), new Vector3(2, 10, 10));
 				cart.finishedMovesign.enabled = false;
 				cart.targetLocation = Scenes.obj("CartTarget", At(g, 25));
 			}, "GuardianCart", At(Hero1, -4));
@@ -201,13 +182,13 @@ namespace Tests
 			Assert.Equal(1, cart.sensorLeft.weight);
 			// Each swing tilts the platform 1.6 and carries the cart 3.6 forward; the boundaries turn
 			// solid only after the start delay.
-			Assert.True(WaitUntil(() => cart.currentSide == 1, 30));
+			Assert.True(Until(() => cart.currentSide == 1, 30));
 			Assert.Equal(x0 + 3.6f, root.transform.position.x, 0);
 			Assert.Equal(-0.8f, cart.currentRotation, 1);
 			Assert.False(cart.activated || cart.boundaryLeft.enabled);
-			Assert.True(WaitUntil(() => cart.activated, 200));
+			Assert.True(Until(() => cart.activated, 200));
 			Assert.True(cart.boundaryLeft.enabled && !cart.boundaryLeft.isTrigger && cart.boundaryRight.enabled && !cart.boundaryRight.isTrigger);
-			Assert.True(WaitUntil(() => cart.finished, 200));
+			Assert.True(Until(() => cart.finished, 200));
 			Assert.InRange(root.transform.position.x, x0 + 23f, x0 + 25.2f);
 			Assert.False(cart.boundaryLeft.enabled || cart.boundaryRight.enabled || cart.movesignLeft.enabled || cart.movesignRight.enabled);
 			Assert.True(cart.finishedMovesign.enabled);
@@ -221,11 +202,11 @@ namespace Tests
 		{
 			Stage(4);
 			managerLockedDoor door = null;
-			GameObject g0 = Place(g => { Box(g, new Vector3(4, 20, 10)); door = g.AddComponent<managerLockedDoor>(); }, "Door", At(Hero1, 6, 5), "Door");
-			Assert.True(WaitUntil(() => door.activated, 60));
+			GameObject g0 = Place(g => { Trigger(g, new Vector3(4, 20, 10)); door = g.AddComponent<managerLockedDoor>(); }, "Door", At(Hero1, 6, 5), "Door");
+			Assert.True(Until(() => door.activated, 60));
 			Game.Wait(30);
 			Assert.Equal(0f, door.rotatedAmount);
-			Assert.True(WaitUntil(() => door.rotatedAmount >= 120, 120));
+			Assert.True(Until(() => door.rotatedAmount >= 120, 120));
 			Assert.InRange(g0.transform.eulerAngles.y, 238f, 241f);
 		}
 
@@ -236,7 +217,7 @@ namespace Tests
 			managerTreasureBox box = null;
 			Place(g =>
 			{
-				Box(g, new Vector3(4, 6, 10));
+				Trigger(g, new Vector3(4, 6, 10));
 				box = Scenes.textured(g.AddComponent<managerTreasureBox>());
 				box.classToOpen = 1;
 				box.itemStored = 1;
@@ -244,12 +225,12 @@ namespace Tests
 				box.actorModel.AddComponent<MeshRenderer>();
 			}, "TreasureBox", At(Hero1, 6), "Box");
 			int gold = Data.currentGold;
-			Assert.True(WaitUntil(() => Clones("pickup_gold").Length == 1, 60));
+			Assert.True(Until(() => Clones("pickup_gold").Length == 1, 60));
 			GameObject item = Clones("pickup_gold")[0];
 			Assert.True(box.opened);
 			Assert.Same(box.tex2d_open, box.actorModel.renderer.material.mainTexture);
 			// It rises from the box, grows to full size and falls to the hero who opened it.
-			Assert.True(WaitUntil(() => Data.currentGold == gold + 1, 120));
+			Assert.True(Until(() => Data.currentGold == gold + 1, 120));
 			World.Step();
 			Assert.False(item);
 		}
@@ -258,7 +239,7 @@ namespace Tests
 		public void JumpAirSaveGivesAClass6HeroAFullJumpOnLeaving()
 		{
 			Stage(6);
-			Place(g => { Box(g, new Vector3(2, 2, 10)); g.AddComponent<managerJumpAirSave>(); }, "AirSave", At(Hero1, 0));
+			Place(g => { Trigger(g, new Vector3(2, 2, 10)); g.AddComponent<managerJumpAirSave>(); }, "AirSave", At(Hero1, 0));
 			float top1 = 0, top2 = 0;
 			for (int i = 0; i < 120; i++)
 			{
@@ -274,9 +255,9 @@ namespace Tests
 		public void WindmillShurikenFiresARockShurikenForItsClassOnce()
 		{
 			Stage(4);
-			GameObject mill = Place(g => { Box(g, new Vector3(4, 10, 10)); g.AddComponent<managerWindmillShuriken>(); }, "Windmill", At(Hero1, 6));
+			GameObject mill = Place(g => { Trigger(g, new Vector3(4, 10, 10)); g.AddComponent<managerWindmillShuriken>(); }, "Windmill", At(Hero1, 6));
 			Vector3 at = mill.transform.position;
-			Assert.True(WaitUntil(() => !mill, 60));
+			Assert.True(Until(() => !mill, 60));
 			managerAttackZone shot = Clones("Attack").Select(a => a.GetComponent<managerAttackZone>()).Single(z => z.attackPropertyRock == 1);
 			managerAttackController c = shot.GetComponent<managerAttackController>();
 			Assert.Equal(3, shot.attackStrength);
@@ -294,7 +275,7 @@ namespace Tests
 			Stage();
 			Hero1.transform.position = new Vector3(Scenes.EnemyX + 20, Scenes.GroundTop + 3, 0);
 			Hero2.transform.position = new Vector3(Scenes.EnemyX + 28, Scenes.GroundTop + 3, 0);
-			Assert.True(WaitUntil(() => A(Hero1).faceDirection == 0, 60));
+			Assert.True(Until(() => A(Hero1).faceDirection == 0, 60));
 			Place(g => g.AddComponent<managerForceFaceDirection>(), "ForceFace", Vector3.zero);
 			for (int i = 0; i < 60; i++)
 			{
@@ -309,8 +290,8 @@ namespace Tests
 		{
 			Stage();
 			managerPerformAttackForcer f = null;
-			Place(g => { Box(g, new Vector3(4, 10, 10)); f = g.AddComponent<managerPerformAttackForcer>(); f.heroJobRequirements = 1; }, "Forcer", At(Hero1, 5));
-			Assert.True(WaitUntil(() => f.health == 0, 60));
+			Place(g => { Trigger(g, new Vector3(4, 10, 10)); f = g.AddComponent<managerPerformAttackForcer>(); f.heroJobRequirements = 1; }, "Forcer", At(Hero1, 5));
+			Assert.True(Until(() => f.health == 0, 60));
 			Assert.Equal(2, M(Hero1).status);
 			Assert.NotEmpty(Clones("Attack"));
 		}
@@ -319,8 +300,8 @@ namespace Tests
 		public void WindmillSetToFaceLeftTurnsTheHeroAndThrowsLeft()
 		{
 			Stage(4);
-			GameObject mill = Place(g => { Box(g, new Vector3(4, 10, 10)); g.AddComponent<managerWindmillShuriken>().forceFaceDirection = 0; }, "Windmill", At(Hero1, 6));
-			Assert.True(WaitUntil(() => !mill, 60));
+			GameObject mill = Place(g => { Trigger(g, new Vector3(4, 10, 10)); g.AddComponent<managerWindmillShuriken>().forceFaceDirection = 0; }, "Windmill", At(Hero1, 6));
+			Assert.True(Until(() => !mill, 60));
 			managerAttackZone shot = Clones("Attack").Select(a => a.GetComponent<managerAttackZone>()).Single(z => z.attackPropertyRock == 1);
 			Assert.Equal(0, shot.attackDirection);
 			Assert.Equal(new Vector3(-80, 0, 0), shot.GetComponent<managerAttackController>().movement);
@@ -335,27 +316,27 @@ namespace Tests
 			managerPowerPlatform platform = null;
 			managerTreasureBox box = null;
 			managerPerformAttackForcer forcer = null;
-			Place(g => { Box(g, new Vector3(4, 20, 10)); door = g.AddComponent<managerLockedDoor>(); }, "Door", At(Hero1, 4), "Door");
+			Place(g => { Trigger(g, new Vector3(4, 20, 10)); door = g.AddComponent<managerLockedDoor>(); }, "Door", At(Hero1, 4), "Door");
 			Place(g =>
 			{
 				platform = g.AddComponent<managerPowerPlatform>();
-				Box(Child(g, "Switch", Vector3.zero, "Powerplatform"), new Vector3(4, 10, 10));
+				Trigger(Child(g, "Switch", Vector3.zero, "Powerplatform"), new Vector3(4, 10, 10));
 				platform.destinationPoint = Scenes.obj("Destination", At(g, 0, 10));
 				platform.walkBlock = Scenes.obj("WalkBlock", At(g, 0, 20));
 			}, "PowerPlatform", At(Hero1, 9));
-			GameObject mill = Place(g => { Box(g, new Vector3(4, 10, 10)); g.AddComponent<managerWindmillShuriken>(); }, "Windmill", At(Hero1, 14));
+			GameObject mill = Place(g => { Trigger(g, new Vector3(4, 10, 10)); g.AddComponent<managerWindmillShuriken>(); }, "Windmill", At(Hero1, 14));
 			Place(g =>
 			{
-				Box(g, new Vector3(4, 6, 10));
+				Trigger(g, new Vector3(4, 6, 10));
 				box = Scenes.textured(g.AddComponent<managerTreasureBox>());
 				box.classToOpen = 4;
 				box.itemStored = 1;
 				box.actorModel = Child(g, "Model", Vector3.zero);
 				box.actorModel.AddComponent<MeshRenderer>();
 			}, "TreasureBox", At(Hero1, 19), "Box");
-			Place(g => { Box(g, new Vector3(4, 10, 10)); forcer = g.AddComponent<managerPerformAttackForcer>(); forcer.heroJobRequirements = 4; }, "Forcer", At(Hero1, 24));
+			Place(g => { Trigger(g, new Vector3(4, 10, 10)); forcer = g.AddComponent<managerPerformAttackForcer>(); forcer.heroJobRequirements = 4; }, "Forcer", At(Hero1, 24));
 			float end = Hero1.transform.position.x + 26;
-			Assert.True(WaitUntil(() => Hero2.transform.position.x > end, 300));
+			Assert.True(Until(() => Hero2.transform.position.x > end, 300));
 			Assert.False(door.activated || platform.activated || box.opened);
 			Assert.True(mill);
 			Assert.Equal(1, forcer.health);

@@ -12,32 +12,6 @@ namespace Tests
 	/// <summary>What the stage-object tests share: objects added to the host-built stage as a scene holds them.</summary>
 	static class StageObjects
 	{
-		/// <summary>Makes the objects the way a scene holds them: their fields are set before Awake.</summary>
-		public static void Scene(Action build)
-		{
-			World.BeginScene();
-			try { build(); }
-			finally { World.EndScene(); }
-		}
-
-		/// <summary>Runs frames until the stage's opening lock lifts.</summary>
-		public static void Play()
-		{
-			for (int i = 0; i < 400 && managerGameData.Instance.gameLock; i++) World.Step();
-			Assert.False(managerGameData.Instance.gameLock);
-		}
-
-		/// <summary>Runs frames until the condition holds, at most the given count; true when it did.</summary>
-		public static bool Until(Func<bool> done, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames; i++)
-			{
-				if (done()) return true;
-				World.Step();
-			}
-			return done();
-		}
-
 		/// <summary>A box collider object, a trigger unless said otherwise.</summary>
 		public static GameObject Box(string name, Vector3 at, Vector3 size, string tag = "Untagged", bool trigger = true)
 		{
@@ -68,8 +42,7 @@ namespace Tests
 		/// <summary>The stage's first or second hero.</summary>
 		public static GameObject Hero(int slot)
 		{
-			gameplayManager gm = World.all.Select(g => g.GetComponent<gameplayManager>()).First(c => c != null);
-			return slot == 1 ? gm.Hero1 : gm.Hero2;
+			return slot == 1 ? WorldTest.Referee.Hero1 : WorldTest.Referee.Hero2;
 		}
 	}
 
@@ -81,7 +54,7 @@ namespace Tests
 			Load("scene_world1_1");
 			GameObject mover = null, shooter = null;
 			aicontrol_moveDirection move = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				mover = Scenes.enemy(new Vector3(70f, 13f, 0f));
 				move = mover.AddComponent<aicontrol_moveDirection>();
@@ -90,18 +63,18 @@ namespace Tests
 				shooter = Scenes.enemy(new Vector3(85f, 13f, 0f));
 				shooter.AddComponent<aicontrol_shootHazardProjectile>().movementSpeed = new Vector3(20f, 0f, 0f);
 			});
-			StageObjects.Play();
+			Unlock();
 			Assert.False(move.enabled);
 
 			// The shooter faces right (1): its fireball leaves from it at +20.
-			Assert.True(StageObjects.Until(() => StageObjects.Named("hazard_fireball").Count > 0, 40));
+			Assert.True(Until(() => StageObjects.Named("hazard_fireball").Count > 0, 40));
 			GameObject fireball = StageObjects.Named("hazard_fireball")[0];
 			Assert.Equal("Hazard", fireball.tag);
 			Assert.Equal(new Vector3(20f, 0f, 0f), fireball.GetComponent<managerHazard>().movement);
 			Assert.InRange(fireball.transform.position.x, 85f, 87f);
 
 			// Until a hero reaches the activator the mover only hops in place.
-			Assert.True(StageObjects.Until(() => move.enabled, 300));
+			Assert.True(Until(() => move.enabled, 300));
 			Assert.InRange(StageObjects.Hero(1).transform.position.x, 9f, 13f);
 			Assert.Equal(70f, mover.transform.position.x);
 			managerActor actor = mover.GetComponent<managerActor>();
@@ -111,10 +84,10 @@ namespace Tests
 			Assert.Equal(5f, actor.speedHorzCurrent);
 			Assert.True(mover.transform.position.x < 69.5f);
 			// After 3 units of its own speed it pauses 30 ticks, then goes on.
-			Assert.True(StageObjects.Until(() => actor.speedHorzCurrent == 0f, 30));
+			Assert.True(Until(() => actor.speedHorzCurrent == 0f, 30));
 			Game.Wait(55);
 			Assert.Equal(0f, actor.speedHorzCurrent);
-			Assert.True(StageObjects.Until(() => actor.speedHorzCurrent == 5f, 10));
+			Assert.True(Until(() => actor.speedHorzCurrent == 5f, 10));
 		}
 
 		[Fact]
@@ -122,7 +95,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			GameObject patrol = null, flier = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				StageObjects.Ledge();
 				patrol = Scenes.enemy(new Vector3(70f, 53f, 0f));
@@ -131,7 +104,7 @@ namespace Tests
 				flier.GetComponent<managerActor>().flying = true;
 				flier.AddComponent<aicontrol_wavyflight>();
 			});
-			StageObjects.Play();
+			Unlock();
 			float minX = 70f, maxX = 70f, minY = 65f, maxY = 65f;
 			int turns = 0, facing = patrol.GetComponent<managerActor>().faceDirection;
 			for (int i = 0; i < 400; i++)
@@ -158,7 +131,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			GameObject left = null, right = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				StageObjects.Ledge();
 				left = Scenes.enemy(new Vector3(70f, 53f, 0f));
@@ -166,7 +139,7 @@ namespace Tests
 				right = Scenes.enemy(new Vector3(90f, 53f, 0f));
 				right.AddComponent<aicontrol_snapToStartingX>().forceFaceDirection = 1;
 			});
-			StageObjects.Play();
+			Unlock();
 			// Knocked away from their starts, each walks back until it has passed it.
 			left.transform.position += new Vector3(8f, 0f, 0f);
 			right.transform.position -= new Vector3(8f, 0f, 0f);
@@ -182,7 +155,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			GameObject held = null, ignoring = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				StageObjects.Ledge();
 				held = Scenes.enemy(new Vector3(60f, 53f, 0f));
@@ -193,7 +166,7 @@ namespace Tests
 				ignoring = Scenes.enemy(new Vector3(95f, 53f, 0f));
 				ignoring.AddComponent<aicontrol_shootHazardProjectile>().ignoreDamage = true;
 			});
-			StageObjects.Play();
+			Unlock();
 			var seen = new HashSet<GameObject>();
 			Func<GameObject, bool> fired = shooter =>
 			{
@@ -204,7 +177,7 @@ namespace Tests
 			};
 
 			// Facing left (0) mirrors the x of the offset and of the speed; the speed's y fills the prefab's unset gravityMax.
-			Assert.True(StageObjects.Until(() => fired(held), 40));
+			Assert.True(Until(() => fired(held), 40));
 			Assert.True(fired(ignoring));
 			GameObject fireball = seen.Last(f => f.transform.position.x < 70f);
 			Assert.Equal(held.transform.position + new Vector3(-2f, 1f, 0f), fireball.transform.position);
@@ -219,9 +192,9 @@ namespace Tests
 			World.Step();
 			Assert.Equal(3, held.GetComponent<managerEnemy>().status);
 			Assert.Equal(3, ignoring.GetComponent<managerEnemy>().status);
-			Assert.True(StageObjects.Until(() => fired(ignoring), 22));
-			Assert.False(StageObjects.Until(() => fired(held), 8));
-			Assert.True(StageObjects.Until(() => fired(held), 20));
+			Assert.True(Until(() => fired(ignoring), 22));
+			Assert.False(Until(() => fired(held), 8));
+			Assert.True(Until(() => fired(held), 20));
 		}
 
 		[Fact]
@@ -230,7 +203,7 @@ namespace Tests
 			Load("scene_world1_1");
 			GameObject owner = null;
 			managerHazardShooter cannon = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				StageObjects.Ledge();
 				owner = Scenes.enemy(new Vector3(60f, 53f, 0f));
@@ -240,7 +213,7 @@ namespace Tests
 				g.AddComponent<aicontrol_deactivateShooterOnDeath>().ownerActor = owner;
 				StageObjects.Box("Eater", new Vector3(90f, 55f, 0f), new Vector3(4f, 10f, 10f)).AddComponent<aicontrol_hazardEater>();
 			});
-			StageObjects.Play();
+			Unlock();
 			var seen = new HashSet<GameObject>();
 			float furthest = 0f;
 			for (int i = 0; i < 150; i++)
@@ -253,7 +226,7 @@ namespace Tests
 			Assert.InRange(furthest, 86.5f, 88f);
 
 			StageObjects.Hit(owner, 5);
-			Assert.True(StageObjects.Until(() => !owner, 200));
+			Assert.True(Until(() => !owner, 200));
 			World.Step();
 			Assert.False(cannon.enabled);
 			Game.Wait(60);
@@ -265,7 +238,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			GameObject armored = null, flier = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				StageObjects.Ledge();
 				armored = Scenes.enemy(new Vector3(70f, 53f, 0f));
@@ -277,7 +250,7 @@ namespace Tests
 				flier.GetComponent<managerActor>().flying = true;
 				flier.AddComponent<aicontrol_makeVulnerableFromEarthquake>();
 			});
-			StageObjects.Play();
+			Unlock();
 			managerEnemy grounded = armored.GetComponent<managerEnemy>(), flying = flier.GetComponent<managerEnemy>();
 			// Each frame of Jump adds 4 to the quake power, which loses 0.5 a frame: 7 frames leave it under 28.
 			for (int i = 0; i < 7; i++) Game.Command("key Jump");

@@ -20,11 +20,11 @@ namespace Tests
 		public void TheCannonsFireballHurtsTheHeroAndKnocksItBack()
 		{
 			Load("scene_world1_1");
-			StageObjects.Scene(() => cannon(new Vector3(40f, 15f, 0f), 0));
-			StageObjects.Play();
+			Scene(() => cannon(new Vector3(40f, 15f, 0f), 0));
+			Unlock();
 			GameObject hero1 = StageObjects.Hero(1);
 			managerHero hero = hero1.GetComponent<managerHero>();
-			Assert.True(StageObjects.Until(() => hero.charHealthCurrent < 4, 300));
+			Assert.True(Until(() => hero.charHealthCurrent < 4, 300));
 			Assert.Equal(3, hero.charHealthCurrent);
 			Assert.Equal(3, hero.status);
 			// The fireball was on its right (direction 0): the hero is thrown left, and the fireball is spent.
@@ -40,11 +40,11 @@ namespace Tests
 		{
 			Data.equippedPower1 = 5;
 			Load("scene_world1_1");
-			StageObjects.Scene(() => cannon(new Vector3(40f, 15f, 0f), 0));
-			StageObjects.Play();
+			Scene(() => cannon(new Vector3(40f, 15f, 0f), 0));
+			Unlock();
 			managerHero shield = StageObjects.Hero(1).GetComponent<managerHero>();
 			GameObject turned = null;
-			Assert.True(StageObjects.Until(() => (turned = StageObjects.Named("hazard_fireball").FirstOrDefault(f => f.GetComponent<managerHazard>().deflected)) != null, 300));
+			Assert.True(Until(() => (turned = StageObjects.Named("hazard_fireball").FirstOrDefault(f => f.GetComponent<managerHazard>().deflected)) != null, 300));
 			managerHazard hazard = turned.GetComponent<managerHazard>();
 			Assert.Equal("Attack", turned.tag);
 			Assert.Equal(16f, hazard.movement.x);
@@ -57,7 +57,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			managerBreakableHazard crate = null, arrowOnly = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				// Just before the oblob, where the heroes' swings at it land.
 				crate = StageObjects.Box("Crate", new Vector3(44f, 13f, 0f), new Vector3(4f, 4f, 4f)).AddComponent<managerBreakableHazard>();
@@ -65,8 +65,8 @@ namespace Tests
 				arrowOnly = StageObjects.Box("Target", new Vector3(44f, 13f, 0f), new Vector3(4f, 4f, 4f)).AddComponent<managerBreakableHazard>();
 				arrowOnly.weakToArrow = true;
 			});
-			StageObjects.Play();
-			Assert.True(StageObjects.Until(() => !crate, 600));
+			Unlock();
+			Assert.True(Until(() => !crate, 600));
 			Assert.Contains(StageObjects.Named("EffectStar"), s => s.transform.position == new Vector3(44f, 13f, -2f));
 			Assert.True(arrowOnly);
 		}
@@ -78,7 +78,7 @@ namespace Tests
 			managerGuillotineHolder holder = null;
 			managerGuillotineBlade blade = null;
 			managerHazard hazard = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				GameObject root = Scenes.obj("Guillotine", new Vector3(25f, 10f, 0f));
 				holder = root.AddComponent<managerGuillotineHolder>();
@@ -90,15 +90,15 @@ namespace Tests
 				blade.hazard_manager = hazard;
 				holder.guillotineBlade = blade;
 			});
-			StageObjects.Play();
+			Unlock();
 			Game.Wait(30);
 			Assert.Equal(35f, blade.transform.position.y);
-			Assert.True(StageObjects.Until(() => holder.activated, 300));
+			Assert.True(Until(() => holder.activated, 300));
 			Assert.True(blade.activated);
 			Game.Wait(60);
 			Assert.True(holder.finished);
 			Assert.InRange(blade.transform.position.y, 12f, 34f);
-			Assert.True(StageObjects.Until(() => blade.stopped, 100));
+			Assert.True(Until(() => blade.stopped, 100));
 			Assert.False(hazard.activated);
 			float y = blade.transform.position.y;
 			Assert.InRange(y, 11.5f, 12f);
@@ -113,7 +113,7 @@ namespace Tests
 			Load("scene_world1_1");
 			GameObject zone = null, drop = null;
 			managerArcherTrap trap = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				// The archer's arrows arc high toward the oblob: the trap hangs where they pass.
 				zone = StageObjects.Box("ArcherTrigger", new Vector3(4f, 15f, 0f), new Vector3(4f, 10f, 10f), "TriggerArcherShoot");
@@ -124,8 +124,8 @@ namespace Tests
 				trap.creationLocationObject = drop;
 				trap.triggerObject = zone;
 			});
-			StageObjects.Play();
-			Assert.True(StageObjects.Until(() => trap.activated, 300));
+			Unlock();
+			Assert.True(Until(() => trap.activated, 300));
 			Assert.Equal("Untagged", zone.tag);
 			GameObject rock = StageObjects.Named("Attack").Single(a => a.GetComponent<managerAttackZone>().attackPropertyRock == 1);
 			managerAttackZone hit = rock.GetComponent<managerAttackZone>();
@@ -169,7 +169,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			managerRollingBoulder first = null, second = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				GameObject trigger = Scenes.obj("BoulderTrigger", new Vector3(15f, 10f, 0f));
 				StageObjects.Box("Zone", new Vector3(15f, 15.5f, 0f), new Vector3(4f, 10f, 10f), "TriggerBoulder").transform.parent = trigger.transform;
@@ -178,14 +178,14 @@ namespace Tests
 				trigger.AddComponent<triggerRollingBoulder>().boulder = first;
 				StageObjects.Box("Stopper", new Vector3(85f, 15f, 0f), new Vector3(4f, 10f, 10f), "BoulderStopper");
 			});
-			StageObjects.Play();
+			Unlock();
 			Game.Wait(30);
 			Assert.Equal(new Vector3(40f, 13f, 0f), first.transform.position);
-			Assert.True(StageObjects.Until(() => first.activated, 300));
+			Assert.True(Until(() => first.activated, 300));
 			Assert.False(second.activated);
-			Assert.True(StageObjects.Until(() => second.activated, 300));
+			Assert.True(Until(() => second.activated, 300));
 			Assert.True(first.transform.position.x > 50f);
-			Assert.True(StageObjects.Until(() => first.stopped && second.stopped, 400));
+			Assert.True(Until(() => first.stopped && second.stopped, 400));
 			Game.Wait(60);
 			foreach (managerRollingBoulder b in new[] { first, second })
 			{
@@ -200,15 +200,15 @@ namespace Tests
 		{
 			Data.equippedPower1 = 3;
 			Load("scene_world1_1");
-			StageObjects.Scene(() => StageObjects.Box("Water", new Vector3(25f, 20f, 0f), new Vector3(40f, 20f, 20f), "Water"));
-			StageObjects.Play();
+			Scene(() => StageObjects.Box("Water", new Vector3(25f, 20f, 0f), new Vector3(40f, 20f, 20f), "Water"));
+			Unlock();
 			GameObject wave = null;
-			Assert.True(StageObjects.Until(() => (wave = StageObjects.Named("hazard_lightningwave").FirstOrDefault()) != null, 400));
+			Assert.True(Until(() => (wave = StageObjects.Named("hazard_lightningwave").FirstOrDefault()) != null, 400));
 			Renderer graphic = wave.GetComponent<managerLightningWave>().graphic;
 			var seen = new System.Collections.Generic.HashSet<bool>();
 			for (int i = 0; i < 70 && wave; i++) { World.Step(); if (wave) seen.Add(graphic.enabled); }
 			Assert.Equal(2, seen.Count);
-			Assert.True(StageObjects.Until(() => !wave, 20));
+			Assert.True(Until(() => !wave, 20));
 			Assert.Equal(4, StageObjects.Hero(1).GetComponent<managerHero>().charHealthCurrent);
 		}
 
@@ -217,7 +217,7 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			managerHazard landed = null, sting = null;
-			StageObjects.Scene(() =>
+			Scene(() =>
 			{
 				landed = StageObjects.Box("Rock", new Vector3(15f, 30f, 0f), new Vector3(3f, 3f, 6f), "Hazard").AddComponent<managerHazard>();
 				landed.gravityMax = -20f;
@@ -225,9 +225,9 @@ namespace Tests
 				sting.gravityMax = -20f;
 				sting.deactivateHazardOnTouchTerrain = false;
 			});
-			StageObjects.Play();
+			Unlock();
 			// Both fall and stop where they touch the ground.
-			Assert.True(StageObjects.Until(() => landed.gravityMax == 0f && sting.gravityMax == 0f, 120));
+			Assert.True(Until(() => landed.gravityMax == 0f && sting.gravityMax == 0f, 120));
 			Game.Wait(5);
 			Assert.InRange(landed.transform.position.y, 11f, 11.5f);
 			Assert.Equal(landed.transform.position.y, sting.transform.position.y);
@@ -235,9 +235,9 @@ namespace Tests
 			Assert.True(sting.activated);
 			GameObject hero1 = StageObjects.Hero(1);
 			managerHero hero = hero1.GetComponent<managerHero>();
-			Assert.True(StageObjects.Until(() => hero1.transform.position.x > 20f, 300));
+			Assert.True(Until(() => hero1.transform.position.x > 20f, 300));
 			Assert.Equal(4, hero.charHealthCurrent);
-			Assert.True(StageObjects.Until(() => hero.charHealthCurrent == 3, 200));
+			Assert.True(Until(() => hero.charHealthCurrent == 3, 200));
 			Assert.InRange(hero1.transform.position.x, 28f, 38f);
 		}
 	}

@@ -10,9 +10,6 @@ namespace Tests
 {
 	public class PickupTests : WorldTest
 	{
-		static gameplayManager Referee { get { return World.all.Select(g => g.GetComponent<gameplayManager>()).First(c => c != null); } }
-		static managerHero Hero(int i) { return (i == 1 ? Referee.Hero1 : Referee.Hero2).GetComponent<managerHero>(); }
-		static GameObject[] Clones(string name) { return World.all.Where(g => g.name == name + "(Clone)").ToArray(); }
 
 		/// <summary>Stage 1-1 of the given world, its music playing as the stage select left it, run until play unlocks.</summary>
 		static void Stage(int world = 2)
@@ -22,12 +19,6 @@ namespace Tests
 			Load("scene_world" + (world - 1) + "_1");
 			Game.Wait(205);
 			Assert.False(Data.gameLock);
-		}
-
-		static bool WaitUntil(Func<bool> done, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !done(); i++) World.Step();
-			return done();
 		}
 
 		/// <summary>The prefab, put just ahead of Hero1.</summary>
@@ -49,7 +40,7 @@ namespace Tests
 			Hero(2).charHealthCurrent = 1;
 			GameObject item = Drop(prefab);
 			Assert.Equal("Pickup", item.tag);
-			Assert.True(WaitUntil(() => !item, 30));
+			Assert.True(Until(() => !item, 30));
 			Assert.Equal(goldAfter, Data.currentGold);
 			Assert.Equal(healthAfter, Hero(1).charHealthCurrent);
 			Assert.Equal(healthAfter, Hero(2).charHealthCurrent);
@@ -63,7 +54,7 @@ namespace Tests
 			Hero(1).charHealthCurrent = Hero(1).charHealthMax;
 			Hero(2).charHealthCurrent = 2;
 			GameObject item = Drop("pickup_smallcake");
-			Assert.True(WaitUntil(() => !item, 30));
+			Assert.True(Until(() => !item, 30));
 			Assert.Equal(Hero(1).charHealthMax, Hero(1).charHealthCurrent);
 			Assert.Equal(3, Hero(2).charHealthCurrent);
 			Assert.Equal(2, Clones("EffectHeal").Length);
@@ -71,7 +62,7 @@ namespace Tests
 			Assert.Equal(new[] { Hero(1).transform, Hero(2).transform }, generators.Select(g => g.transform.parent).OrderBy(t => t.name).ToArray());
 
 			// Each generator makes three EffectEat over about 1.4 s, 8 above where it is, then goes.
-			Assert.True(WaitUntil(() => Clones("EffectGeneratorEat").Length == 0, 100));
+			Assert.True(Until(() => Clones("EffectGeneratorEat").Length == 0, 100));
 			Assert.Equal(6, Clones("EffectEat").Length);
 		}
 
@@ -93,7 +84,7 @@ namespace Tests
 
 			Game.Wait(30);
 			Assert.NotEqual(0f, fragment.graphic.transform.eulerAngles.z);
-			Assert.True(WaitUntil(() => !g, 240));
+			Assert.True(Until(() => !g, 240));
 			Assert.Equal(1, Data.list_wyvernFragments[1]);
 			Assert.Equal("1", Data.saveData[2]);
 			Assert.Equal("1", PlayerPrefs.GetString(SaveDataManager.keyPrefix + 2));
@@ -127,7 +118,7 @@ namespace Tests
 			Assert.Equal("GrassyWorld", Data.audioPlayer.clip.name);
 			Assert.True(Data.audioPlayer.loop);
 			Assert.True(message);
-			Assert.True(WaitUntil(() => !message, 200));
+			Assert.True(Until(() => !message, 200));
 		}
 	}
 }

@@ -24,20 +24,20 @@ namespace Tests
 			Data.equippedPower2 = 1;
 			Load("scene_world3_4");
 			managerDarkness dark = null;
-			On.Scene(() => dark = Scenes.textured(On.Obj("Darkness", Vector3.zero).AddComponent<managerDarkness>()));
-			On.Unlock();
+			Scene(() => dark = Scenes.textured(On.Obj("Darkness", Vector3.zero).AddComponent<managerDarkness>()));
+			Unlock();
 
 			// Full dark for 140 ticks from the unlock, wizard or not: the overlay shrinks to its floor.
 			Game.Wait(275);
 			Assert.False(dark.wizardExists);
 			Assert.Equal(2f, Scale(dark));
-			Assert.Empty(On.Clones("prop_attackEater"));
+			Assert.Empty(Clones("prop_attackEater"));
 			Game.Wait(6);
 			Assert.True(dark.wizardExists);
-			GameObject[] eater = On.Clones("prop_attackEater");
+			GameObject[] eater = Clones("prop_attackEater");
 			Assert.Single(eater);
 			Assert.Equal(On.Hero1.transform.position.x, eater[0].transform.position.x, 0);
-			Assert.Single(On.Clones("TransitionFlashWhite"));
+			Assert.Single(Clones("TransitionFlashWhite"));
 			Game.Wait(125);
 			Assert.Equal(10f, Scale(dark));
 
@@ -50,7 +50,7 @@ namespace Tests
 			On.DragPower(110, On.Hero1);
 			Game.Wait(1);
 			Assert.True(dark.wizardExists);
-			Assert.Equal(2, On.Clones("TransitionFlashWhite").Length);
+			Assert.Equal(2, Clones("TransitionFlashWhite").Length);
 		}
 
 		[Fact]
@@ -61,7 +61,7 @@ namespace Tests
 			managerFollowingBackground back = null;
 			managerRisingBossDoor door = null;
 			managerMagicUseEffect magic = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				GameObject l = On.Obj("LightFilter", Vector3.zero);
 				light = l.AddComponent<managerLightFilter>();
@@ -83,7 +83,7 @@ namespace Tests
 			Assert.Equal(Quaternion.identity, magic.graphic.transform.rotation);
 
 			// In play, a second: the door rises 6, the magic grows 0.3 and turns 300 degrees.
-			On.Unlock();
+			Unlock();
 			float y = door.transform.position.y, size = magic.transform.localScale.x, turn = magic.graphic.transform.eulerAngles.z;
 			Game.Wait(60);
 			Assert.Equal(y + 6f, door.transform.position.y, 0.001f);

@@ -14,11 +14,11 @@ namespace Tests
 		static managerNecessaryDialogue Dialogue()
 		{
 			managerNecessaryDialogue d = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				GameObject g = On.Obj("NecessaryDialogue", On.Hero1.transform.position);
 				g.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-				On.Trigger(g, new Vector3(100, 300, 200));
+				Trigger(g, new Vector3(100, 300, 200));
 				d = g.AddComponent<managerNecessaryDialogue>();
 			});
 			return d;
@@ -36,7 +36,7 @@ namespace Tests
 			managerHeroDelayerForJob delayer = null;
 			managerUsePowerInstruction instruction = null;
 			managerSignHint hint = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				delayer = On.Obj("HeroDelayer", Vector3.zero).AddComponent<managerHeroDelayerForJob>();
 				delayer.targetHero = h1;
@@ -59,8 +59,8 @@ namespace Tests
 			Game.Wait(250);
 			Assert.True(Data.gameLock);
 			Assert.Equal(Vector3.one, dialogue.transform.localScale);
-			Assert.True(On.Until(() => !Data.gameLock, 30));
-			Assert.True(On.Until(() => !dialogue, 90));
+			Assert.True(Until(() => !Data.gameLock, 30));
+			Assert.True(Until(() => !dialogue, 90));
 
 			// Hero 1 is held in place with the first picture up.
 			float x = h1.transform.position.x;
@@ -72,16 +72,16 @@ namespace Tests
 			// Holding the wizard's slot swaps the picture; dropping it on hero 1 lets the hero go.
 			Game.Command("press 270 60");
 			Assert.Equal(instruction.tex2d_second, instruction.renderer.material.mainTexture);
-			Vector2 p = On.Pixel(h1.transform.position);
+			Vector2 p = Game.Pixel(h1.transform.position);
 			Game.Command("drag " + p.x + " " + p.y);
-			p = On.Pixel(h1.transform.position);
+			p = Game.Pixel(h1.transform.position);
 			Game.Command("release " + p.x + " " + p.y);
 			Assert.Equal(3, h1.charClass);
 			Game.Wait(1);
 			Assert.False(h1.movementLock);
 			Assert.False(delayer);
 			Assert.False(instruction);
-			Assert.True(On.Until(() => h1.transform.position.x > x + 5, 200));
+			Assert.True(Until(() => h1.transform.position.x > x + 5, 200));
 		}
 
 		[Fact]
@@ -92,7 +92,7 @@ namespace Tests
 			managerNecessaryDialogue dialogue = Dialogue();
 			Game.Wait(2);
 			Assert.False(dialogue);
-			Assert.True(On.Until(() => !Data.gameLock, 205));
+			Assert.True(Until(() => !Data.gameLock, 205));
 		}
 
 		[Fact]
@@ -100,20 +100,20 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			managerMovesign sign = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				GameObject g = On.Obj("MoveSign", new Vector3(15, 20, 0));
-				On.Trigger(g, new Vector3(4, 30, 20));
+				Trigger(g, new Vector3(4, 30, 20));
 				sign = g.AddComponent<managerMovesign>();
 				sign.moveDirection = 0;
 			});
 			// The oblob is moved out of reach: a hero busy with an enemy keeps its facing.
-			On.One<managerEnemy>().transform.position = new Vector3(200, 13, 0);
+			One<managerEnemy>().transform.position = new Vector3(200, 13, 0);
 			managerHero h1 = On.Hero1.GetComponent<managerHero>();
-			On.Unlock();
-			Assert.True(On.Until(() => h1.overrideFollowMainHero, 300));
+			Unlock();
+			Assert.True(Until(() => h1.overrideFollowMainHero, 300));
 			Assert.Equal(0, h1.manager_actor.faceDirection);
-			Assert.True(On.Until(() => !h1.overrideFollowMainHero, 300));
+			Assert.True(Until(() => !h1.overrideFollowMainHero, 300));
 			Assert.True(h1.transform.position.x < 15);
 		}
 
@@ -123,17 +123,17 @@ namespace Tests
 			Load("scene_world1_1");
 			managerNPC npc = null;
 			managerSignKnockDown byEnemy = null, byHero = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				GameObject n = On.Obj("NPC", new Vector3(-30, 13, 5));
 				npc = Scenes.textured(n.AddComponent<managerNPC>());
 				npc.list_tex2d = new[] { Scenes.placeholder("npc0"), Scenes.placeholder("npc1"), Scenes.placeholder("npc2") };
 				npc.spriteRenderer = On.Graphic(n);
 				npc.textRenderer = On.Obj("Text", new Vector3(-30, 20, 5), "Untagged", n).AddComponent<MeshRenderer>();
-				foreach (GameObject at in new[] { On.One<managerEnemy>().gameObject, On.Hero1 })
+				foreach (GameObject at in new[] { One<managerEnemy>().gameObject, On.Hero1 })
 				{
 					GameObject s = On.Obj("KnockDownSign", at.transform.position);
-					On.Trigger(s, new Vector3(6, 10, 10));
+					Trigger(s, new Vector3(6, 10, 10));
 					managerSignKnockDown k = s.AddComponent<managerSignKnockDown>();
 					if (byEnemy == null) byEnemy = k; else byHero = k;
 				}
@@ -146,8 +146,8 @@ namespace Tests
 			// The frames hold while play is locked, then change once a second and wrap.
 			Game.Wait(150);
 			Assert.Same(npc.list_tex2d[0], frame());
-			On.Unlock();
-			Assert.True(On.Until(() => frame() == npc.list_tex2d[1], 61));
+			Unlock();
+			Assert.True(Until(() => frame() == npc.list_tex2d[1], 61));
 			Game.Wait(60);
 			Assert.Same(npc.list_tex2d[2], frame());
 			Game.Wait(60);

@@ -10,11 +10,7 @@ namespace Tests
 {
 	public class StageTests : WorldTest
 	{
-		static T one<T>() where T : Component { return World.all.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null); }
-		static int count(string name) { return World.all.Count(g => g.name == name + "(Clone)"); }
-		static gameplayManager Referee { get { return one<gameplayManager>(); } }
-		static managerHero Hero(int i) { return (i == 1 ? Referee.Hero1 : Referee.Hero2).GetComponent<managerHero>(); }
-		static managerAIEnemy Enemy { get { return one<managerAIEnemy>(); } }
+		static managerAIEnemy Enemy { get { return One<managerAIEnemy>(); } }
 
 		/// <summary>Loads the stage (world W's stages are scene_world(W-1)_S) and runs it until play unlocks.</summary>
 		static void Play(int world, int stage, string scene = null)
@@ -27,21 +23,6 @@ namespace Tests
 			Assert.True(Data.gameLock);
 			Game.Wait(10);
 			Assert.False(Data.gameLock);
-		}
-
-		/// <summary>The pixel where the main camera shows a world point (the inverse of ScreenPointToRay).</summary>
-		static Vector2 Pixel(Vector3 p)
-		{
-			Camera c = Camera.main;
-			double t = Math.Tan(c.fieldOfView * Math.PI / 360.0), aspect = (double)Screen.width / Screen.height;
-			Vector3 d = p - c.transform.position;
-			return new Vector2((float)((d.x / d.z / (t * aspect) + 1) / 2 * Screen.width), (float)((d.y / d.z / t + 1) / 2 * Screen.height));
-		}
-
-		static bool WaitUntil(Func<bool> done, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !done(); i++) World.Step();
-			return done();
 		}
 
 		[Fact]
@@ -58,10 +39,10 @@ namespace Tests
 			Game.Wait(1);
 			Assert.Equal(0, h1.charHealthCurrent);
 			Assert.Equal(0, h2.charHealthCurrent);
-			Assert.True(WaitUntil(() => Data.stageStatus == -1, 110));
+			Assert.True(Until(() => Data.stageStatus == -1, 110));
 			Game.Wait(2);
 			Assert.Equal("Failure", Data.audioPlayer.clip.name);
-			Assert.Equal(1, count("GameMessageFailure"));
+			Assert.Equal(1, Clones("GameMessageFailure").Length);
 
 			// A tap skips the rest of the failure only once the countdown is down to 130 ticks.
 			Game.Wait(150);
@@ -86,7 +67,7 @@ namespace Tests
 			Data.forceQuitStage = quit;
 			Data.stageStatus = status;
 			gameplayManager referee = Referee;
-			Assert.True(WaitUntil(() => !referee, 500));
+			Assert.True(Until(() => !referee, 500));
 			Assert.Equal(next, Application.loadedLevelName);
 			Assert.Equal(nextWorld, Data.currentWorld);
 			Assert.Equal(nextStage, Data.currentStage);
@@ -104,10 +85,10 @@ namespace Tests
 				Assert.Equal(cls, h.charClass);
 				float x = h.transform.position.x, top = 0;
 				bool bomb = false, zone = false;
-				WaitUntil(() =>
+				Until(() =>
 				{
 					top = Math.Max(top, h.transform.position.y);
-					bomb |= one<managerPlayerBomb>() != null;
+					bomb |= One<managerPlayerBomb>() != null;
 					zone |= World.all.Select(g => g.GetComponent<managerAttackZone>())
 						.Any(z => z != null && (int)typeof(managerAttackZone).GetField("attackProperty" + property).GetValue(z) > 0);
 					return e.manager.enemyHP < 2 && zone;
@@ -124,9 +105,9 @@ namespace Tests
 			hero.charHealthCurrent = 0;
 			Game.Wait(2);
 			Assert.False(hero);
-			Assert.Equal(1, count("EffectDefeatedHero"));
-			Assert.Equal(8, one<managerDefeatedHeroLostPower>().powerID);
-			Assert.True(WaitUntil(() => one<managerDefeatedHeroLostPower>().landed, 120));
+			Assert.Equal(1, Clones("EffectDefeatedHero").Length);
+			Assert.Equal(8, One<managerDefeatedHeroLostPower>().powerID);
+			Assert.True(Until(() => One<managerDefeatedHeroLostPower>().landed, 120));
 		}
 
 		[Fact]
@@ -137,7 +118,7 @@ namespace Tests
 			Scenes.solid("Ledge", new Vector3(0, Scenes.GroundTop + 17, 0), new Vector3(40, 2, 20), "Terrain");
 			Referee.Hero1.transform.position = new Vector3(0, Scenes.GroundTop + 21, 0);
 			managerAttackController shot = null;
-			Assert.True(WaitUntil(() => (shot = World.all.Select(g => g.GetComponent<managerAttackZone>())
+			Assert.True(Until(() => (shot = World.all.Select(g => g.GetComponent<managerAttackZone>())
 				.Where(z => z != null && z.attackPropertyEnergy > 0).Select(z => z.GetComponent<managerAttackController>()).FirstOrDefault()) != null, 600));
 			float y = shot.transform.position.y;
 			Game.Wait(1);
@@ -169,7 +150,7 @@ namespace Tests
 			Hit("Sword");
 			Assert.Equal(1, e.manager.enemyHP);
 			Assert.Equal(3, e.manager.status);
-			Assert.Equal(1, count("EffectPow"));
+			Assert.Equal(1, Clones("EffectPow").Length);
 			Game.Wait(20);
 			Assert.True(e.transform.position.x > x + 1);
 			Assert.Equal(0, e.manager.status);
@@ -177,8 +158,8 @@ namespace Tests
 			// A shield is no weakness of it: a block, and the third block over tolerance 2 starts a counter-dash.
 			for (int i = 0; i < 3; i++) Hit("Shield");
 			Assert.Equal(1, e.manager.enemyHP);
-			Assert.True(count("EffectKlang") >= 1 && count("EffectBlock") >= 1);
-			Assert.True(WaitUntil(() => e.manager.charCounterMove > 1, 30));
+			Assert.True(Clones("EffectKlang").Length >= 1 && Clones("EffectBlock").Length >= 1);
+			Assert.True(Until(() => e.manager.charCounterMove > 1, 30));
 			Assert.Equal(10, Math.Abs(e.manager_actor.speedHorzCurrent));
 
 			// Touching it hurts a hero once, knocks it back and leaves it invincible.
@@ -193,9 +174,9 @@ namespace Tests
 			// The last HP: it is thrown, spins, then bursts into its effects and is removed.
 			Hit("Sword");
 			Assert.Equal(5, e.manager.status);
-			Assert.True(WaitUntil(() => !e, 200));
-			Assert.Equal(4, count("EffectScratchout"));
-			Assert.Equal(1, count("EffectDefeatCandy"));
+			Assert.True(Until(() => !e, 200));
+			Assert.Equal(4, Clones("EffectScratchout").Length);
+			Assert.Equal(1, Clones("EffectDefeatCandy").Length);
 		}
 
 		[Fact]
@@ -209,9 +190,9 @@ namespace Tests
 			// Drag the second power slot onto hero 1: it becomes a wizard, hero 2 stays a knight.
 			Game.Command("press 270 60");
 			Assert.Equal(3, Data.selectedNewPowerup);
-			Vector2 p = Pixel(h1.transform.position);
+			Vector2 p = Game.Pixel(h1.transform.position);
 			Game.Command("drag " + p.x + " " + p.y);
-			p = Pixel(h1.transform.position);
+			p = Game.Pixel(h1.transform.position);
 			Game.Command("release " + p.x + " " + p.y);
 			Assert.Equal(3, h1.charClass);
 			Assert.Equal(1, h2.charClass);
@@ -226,7 +207,7 @@ namespace Tests
 			// A tap on hero 2 holds it and the camera follows it.
 			Game.Wait(20);
 			h2.transform.position = h1.transform.position - new Vector3(20, 0, 0);
-			p = Pixel(h2.transform.position);
+			p = Game.Pixel(h2.transform.position);
 			Game.Tap(p.x, p.y);
 			Assert.True(h2.timerHoldMovement > 40);
 			Assert.Equal(h2.gameObject, Data.cameraManager.targetObject);
@@ -272,15 +253,15 @@ namespace Tests
 		{
 			Data.currentBestTime = 999;
 			Play(3, 4);
-			Assert.True(WaitUntil(() => one<managerEndOfStage>().activated, 1500));
+			Assert.True(Until(() => One<managerEndOfStage>().activated, 1500));
 			Assert.InRange(Data.currentBestTime, 5, 40);
 			Assert.True(Data.preventPowerChange);
-			Assert.True(WaitUntil(() => count("EffectRescuetree") > 0, 60));
-			Assert.True(count("prop_attackEater") > 0);
-			Assert.True(WaitUntil(() => Data.stageStatus == 1, 300));
+			Assert.True(Until(() => Clones("EffectRescuetree").Length > 0, 60));
+			Assert.True(Clones("prop_attackEater").Length > 0);
+			Assert.True(Until(() => Data.stageStatus == 1, 300));
 			Assert.Equal(Data.currentBestTime.ToString(), Data.saveData[23]);
 			Assert.Equal(1, (int)Data.records_completedWorlds[3][4]);
-			Assert.True(WaitUntil(() => count("GameMessageBestTime") == 1, 5));
+			Assert.True(Until(() => Clones("GameMessageBestTime").Length == 1, 5));
 			Assert.True(Game.WaitFor("scene_selectStage", 400));
 			Assert.Equal(5, Data.currentStage);
 		}
@@ -290,11 +271,11 @@ namespace Tests
 		{
 			Data.currentBestTime = 3;
 			Play(2, 2);
-			Assert.True(WaitUntil(() => Data.stageStatus == 1, 1800));
+			Assert.True(Until(() => Data.stageStatus == 1, 1800));
 			Assert.Equal("999", Data.saveData[11]);
 			Assert.Equal(3, Data.currentBestTime);
 			Game.Wait(5);
-			Assert.Equal(0, count("GameMessageBestTime"));
+			Assert.Equal(0, Clones("GameMessageBestTime").Length);
 		}
 	}
 }

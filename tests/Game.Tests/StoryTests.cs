@@ -11,14 +11,8 @@ namespace Tests
 	/// <summary>What the story, sign and scenery tests share: the stage's heroes and objects placed as a scene holds them.</summary>
 	static class On
 	{
-		public static T One<T>() where T : Component { return World.all.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null); }
-		public static gameplayManager Referee { get { return One<gameplayManager>(); } }
-		public static GameObject Hero1 { get { return Referee.Hero1; } }
-		public static GameObject Hero2 { get { return Referee.Hero2; } }
-		public static GameObject[] Clones(string name) { return World.all.Where(g => g.name == name + "(Clone)").ToArray(); }
-
-		/// <summary>Objects made inside, with their fields set, are woken together as a scene's objects are.</summary>
-		public static void Scene(Action build) { World.BeginScene(); build(); World.EndScene(); }
+		public static GameObject Hero1 { get { return WorldTest.Referee.Hero1; } }
+		public static GameObject Hero2 { get { return WorldTest.Referee.Hero2; } }
 
 		public static GameObject Obj(string name, Vector3 at, string tag = "Untagged", GameObject parent = null)
 		{
@@ -27,43 +21,17 @@ namespace Tests
 			return g;
 		}
 
-		public static BoxCollider Trigger(GameObject g, Vector3 size)
-		{
-			BoxCollider b = g.AddComponent<BoxCollider>();
-			b.size = size;
-			b.isTrigger = true;
-			return b;
-		}
-
 		public static MeshRenderer Graphic(GameObject parent) { return Obj("Graphic", parent.transform.position, "Untagged", parent).AddComponent<MeshRenderer>(); }
-
-		public static bool Until(Func<bool> done, int maxFrames)
-		{
-			for (int i = 0; i < maxFrames && !done(); i++) World.Step();
-			return done();
-		}
-
-		/// <summary>The pixel where the main camera shows a world point (the inverse of ScreenPointToRay).</summary>
-		public static Vector2 Pixel(Vector3 p)
-		{
-			Camera c = Camera.main;
-			double t = Math.Tan(c.fieldOfView * Math.PI / 360.0), aspect = (double)Screen.width / Screen.height;
-			Vector3 d = p - c.transform.position;
-			return new Vector2((float)((d.x / d.z / (t * aspect) + 1) / 2 * Screen.width), (float)((d.y / d.z / t + 1) / 2 * Screen.height));
-		}
 
 		/// <summary>Drags the power slot at pixel x onto the hero, as the player does.</summary>
 		public static void DragPower(float slotX, GameObject hero)
 		{
 			Game.Command("press " + slotX + " 60");
-			Vector2 p = Pixel(hero.transform.position);
+			Vector2 p = Game.Pixel(hero.transform.position);
 			Game.Command("drag " + p.x + " " + p.y);
-			p = Pixel(hero.transform.position);
+			p = Game.Pixel(hero.transform.position);
 			Game.Command("release " + p.x + " " + p.y);
 		}
-
-		/// <summary>Runs the stage until play unlocks.</summary>
-		public static void Unlock() { Assert.True(Until(() => !managerGameData.Instance.gameLock, 400)); }
 	}
 
 	public class StoryTests : WorldTest
@@ -85,7 +53,7 @@ namespace Tests
 		static T Event<T>(Vector3 at, float width = 4f) where T : MonoBehaviour
 		{
 			GameObject e = On.Obj(typeof(T).Name, at);
-			On.Trigger(e, new Vector3(width, 30, 20));
+			Trigger(e, new Vector3(width, 30, 20));
 			return e.AddComponent<T>();
 		}
 
@@ -100,7 +68,7 @@ namespace Tests
 			eventSlashulaStealsPowers steal = null;
 			eventReturnPowers back = null;
 			managerStolenPowers ring = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				On.Obj("managerSetPowers", Vector3.zero).AddComponent<managerSetPowers>();
 				GameObject h3 = Scenes.hero("Hero3", new Vector3(-16, Scenes.GroundTop + 3, 0), 6, 0);
@@ -134,33 +102,33 @@ namespace Tests
 			Assert.Same(heroes[3], Data.manager_hero4);
 
 			// Hero 1 walks into the event: powers are held, Slashula shoots, then the powers drop as pickups.
-			Assert.True(On.Until(() => steal.eventActivated, 400));
+			Assert.True(Until(() => steal.eventActivated, 400));
 			Assert.True(Data.preventPowerChange);
 			Assert.True(steal.manager_shootprojectile.enabled);
-			Assert.True(On.Until(() => steal.eventStage == 1, 300));
+			Assert.True(Until(() => steal.eventStage == 1, 300));
 			Assert.False(steal.manager_shootprojectile.enabled);
 			Assert.False(Data.preventPowerChange);
-			Assert.Equal(new[] { 1, 1, 6, 10 }, On.Clones("EffectDefeatedHeroLostPowerPermanent").Select(g => g.GetComponent<managerDefeatedHeroLostPower>().powerID).OrderBy(x => x));
+			Assert.Equal(new[] { 1, 1, 6, 10 }, Clones("EffectDefeatedHeroLostPowerPermanent").Select(g => g.GetComponent<managerDefeatedHeroLostPower>().powerID).OrderBy(x => x));
 			Assert.All(heroes, h => Assert.Equal(0, h.charClass));
 			loadout(0, 0, 0, 0, 0);
-			Assert.True(On.Until(() => Music == "FarewellDearFriends", 60));
+			Assert.True(Until(() => Music == "FarewellDearFriends", 60));
 
 			// Slashula climbs away; the heroes walk on into the ring's event, which swaps the ring and gives the powers back.
-			Assert.True(On.Until(() => back.eventActivated, 400));
+			Assert.True(Until(() => back.eventActivated, 400));
 			Assert.True(slashula.transform.position.y > 60);
 			World.Step();
 			Assert.Equal(2f, ring.speedMultiplier);
-			Assert.True(On.Until(() => back.eventStep == 2, 200));
+			Assert.True(Until(() => back.eventStep == 2, 200));
 			managerStolenPowers returning = back.object_returningPowers;
 			Assert.False(ring);
 			Assert.Equal(new Vector3(60, 30, 0), returning.transform.position);
-			Assert.True(On.Until(() => back.eventStep == 3, 100));
+			Assert.True(Until(() => back.eventStep == 3, 100));
 			Assert.Equal(0.35f, returning.speedMultiplier);
 			// The live ring slows down: 50 x 0.35 degrees a second.
 			float turn = returning.transform.eulerAngles.z;
 			Game.Wait(30);
 			Assert.Equal(8.75f, (returning.transform.eulerAngles.z - turn + 360f) % 360f, 0.01f);
-			Assert.True(On.Until(() => !back, 100));
+			Assert.True(Until(() => !back, 100));
 			Assert.False(returning);
 			loadout(1, 8, 6, 10, 3);
 			Assert.All(heroes, h => Assert.Equal(0, h.charClass));
@@ -177,7 +145,7 @@ namespace Tests
 			GameObject princess = null;
 			managerNPC[] npcs = new managerNPC[4];
 			eventPrincessChasesSlashula chase = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				slashula = Slashula(new Vector3(-20, 30, 0));
 				princess = Scenes.hero("Princess", new Vector3(-40, Scenes.GroundTop + 3, 0), 0, 1);
@@ -201,35 +169,35 @@ namespace Tests
 			});
 			World.Step();
 			Assert.Equal(new[] { 0, 999 }, new[] { Data.currentStage, (int)Data.currentBestTime });
-			Assert.True(On.Until(() => chase.manager_shootprojectile.enabled, 200));
-			Assert.True(On.Until(() => On.Clones("hazard_fireball").Length > 0, 200));
-			Assert.True(On.Until(() => Music == "DesperateChase", 200));
+			Assert.True(Until(() => chase.manager_shootprojectile.enabled, 200));
+			Assert.True(Until(() => Clones("hazard_fireball").Length > 0, 200));
+			Assert.True(Until(() => Music == "DesperateChase", 200));
 
 			// The onlookers stand as the princess runs past them; at x 35 she stops and the shooting ends.
-			Assert.True(On.Until(() => princess.transform.position.x >= -25, 600));
+			Assert.True(Until(() => princess.transform.position.x >= -25, 600));
 			World.Step();
 			Assert.Same(chase.heroStand, npcs[0].list_tex2d[0]);
 			Assert.NotSame(chase.heroStand, npcs[2].list_tex2d[0]);
-			Assert.True(On.Until(() => chase.eventStep == 1, 600));
+			Assert.True(Until(() => chase.eventStep == 1, 600));
 			Assert.Same(chase.heroStand, npcs[3].list_tex2d[0]);
 			Assert.False(chase.manager_shootprojectile.enabled);
 
 			// She takes the knight's power, runs on, and the blast takes her and Slashula.
-			Assert.True(On.Until(() => chase.eventStep == 3, 200));
+			Assert.True(Until(() => chase.eventStep == 3, 200));
 			Assert.Equal(1, princess.GetComponent<managerHero>().charClass);
 			Assert.Equal(0, Data.selectedNewPowerup);
 			Assert.True(chase.managerMainHero.allowHeroCinematicLock);
 			Assert.Equal(0f, On.Hero1.transform.position.x);
-			Assert.True(On.Until(() => chase.eventStep == 4, 300));
+			Assert.True(Until(() => chase.eventStep == 4, 300));
 			World.Step();
 			Assert.False(princess);
 			Assert.False(slashula);
-			Assert.Equal(new[] { new Vector3(66, 86, 4), new Vector3(86, 86, 4) }, On.Clones("EffectExplode").Select(g => g.transform.position).OrderBy(p => p.x));
-			Assert.Equal(new[] { new Vector3(66, 86, 8), new Vector3(86, 86, 8) }, On.Clones("EffectExplodeSmoke").Select(g => g.transform.position).OrderBy(p => p.x));
+			Assert.Equal(new[] { new Vector3(66, 86, 4), new Vector3(86, 86, 4) }, Clones("EffectExplode").Select(g => g.transform.position).OrderBy(p => p.x));
+			Assert.Equal(new[] { new Vector3(66, 86, 8), new Vector3(86, 86, 8) }, Clones("EffectExplodeSmoke").Select(g => g.transform.position).OrderBy(p => p.x));
 			Assert.False(chase.managerMainHero.allowHeroCinematicLock);
-			Assert.True(On.Until(() => chase.eventStep == 5, 60));
-			Assert.True(On.Until(() => Music == "FarewellDearFriends", 120));
-			Assert.True(On.Until(() => On.Hero1.transform.position.x > 5, 300));
+			Assert.True(Until(() => chase.eventStep == 5, 60));
+			Assert.True(Until(() => Music == "FarewellDearFriends", 120));
+			Assert.True(Until(() => On.Hero1.transform.position.x > 5, 300));
 		}
 
 		/// <summary>The princess's event with the star entries of saveData 0, 2, 4, 6, 8 set to "1" up to the count.</summary>
@@ -240,7 +208,7 @@ namespace Tests
 			Load("scene_world6_1");
 			eventPrincessGrantsPower ev = null;
 			managerActor s = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
 				s = Slashula(new Vector3(40, 40, 0));
 				ev = Event<eventPrincessGrantsPower>(new Vector3(15, 20, 0));
@@ -262,7 +230,7 @@ namespace Tests
 			managerActor slashula;
 			eventPrincessGrantsPower ev = Princess(5, out slashula);
 			GameObject armor = ev.wyverniteArmor;
-			Assert.True(On.Until(() => ev.eventActivated, 600));
+			Assert.True(Until(() => ev.eventActivated, 600));
 			World.Step();
 			Assert.False(armor);
 			Assert.True(ev.princessNPC);
@@ -271,9 +239,9 @@ namespace Tests
 			Assert.Equal(11, On.Hero1.GetComponent<managerHero>().charClass);
 			Assert.Equal(11, On.Hero2.GetComponent<managerHero>().charClass);
 			Assert.Equal(0, Data.selectedNewPowerup);
-			Assert.True(On.Until(() => Music == "DesperateChase", 200));
+			Assert.True(Until(() => Music == "DesperateChase", 200));
 			// Once the heroes are let go, Slashula flies off to the right.
-			Assert.True(On.Until(() => ev.eventStage == 2, 60));
+			Assert.True(Until(() => ev.eventStage == 2, 60));
 			World.Step();
 			Assert.Equal(1, slashula.faceDirection);
 			Assert.Equal(7f, slashula.speedHorzCurrent);
@@ -296,30 +264,30 @@ namespace Tests
 		{
 			Load("scene_world1_1");
 			effectKidnappedTree taken = null, kept = null;
-			On.Scene(() =>
+			Scene(() =>
 			{
-				GameObject oblob = On.One<managerEnemy>().gameObject;
+				GameObject oblob = One<managerEnemy>().gameObject;
 				foreach (Vector3 at in new[] { oblob.transform.position, On.Hero1.transform.position })
 				{
 					GameObject t = On.Obj("KidnappedTree", at);
-					On.Trigger(t, new Vector3(6, 10, 10));
+					Trigger(t, new Vector3(6, 10, 10));
 					effectKidnappedTree tree = t.AddComponent<effectKidnappedTree>();
 					tree.graphic = On.Graphic(t);
 					if (taken == null) taken = tree; else kept = tree;
 				}
 			});
 			Game.Wait(2);
-			Assert.Single(On.Clones("TransitionFlashWhite"));
+			Assert.Single(Clones("TransitionFlashWhite"));
 			Game.Wait(60);
 			Vector3 scale = taken.graphic.transform.localScale;
 			Assert.InRange(scale.x, 0.78f, 0.81f);
 			Assert.NotEqual(Quaternion.identity.eulerAngles, taken.graphic.transform.eulerAngles);
 			Assert.Equal(Vector3.one, kept.graphic.transform.localScale);
-			Assert.Single(On.Clones("TransitionFlashWhite"));
+			Assert.Single(Clones("TransitionFlashWhite"));
 
 			// Once shrunk to 0.1 it drifts right at 18 a second.
 			float x = taken.transform.position.x;
-			Assert.True(On.Until(() => taken.transform.position.x > x, 300));
+			Assert.True(Until(() => taken.transform.position.x > x, 300));
 			x = taken.transform.position.x;
 			Game.Wait(60);
 			Assert.Equal(x + 18f, taken.transform.position.x, 1);
