@@ -52,11 +52,7 @@ namespace Host
 			h.charClass = charClass;
 			h.characterType = characterType;
 			h.charName = name;
-			managerActor a = root.AddComponent<managerActor>();
-			GameObject model = obj("Model", position);
-			model.transform.parent = root.transform;
-			model.AddComponent<MeshRenderer>();
-			a.actorModel = model;
+			actor(root, "Model");
 			root.AddComponent<managerAIHero>();
 			root.AddComponent<managerAnimationHero>();
 			GameObject touch = obj("Touch", position, "Player");
@@ -65,6 +61,17 @@ namespace Host
 			box.isTrigger = true;
 			box.size = new Vector3(6f, 8f, 12f);
 			return root;
+		}
+
+		/// <summary>managerActor on the root, with its model: a child holding the renderer.</summary>
+		static managerActor actor(GameObject root, string modelName)
+		{
+			managerActor a = root.AddComponent<managerActor>();
+			GameObject model = obj(modelName, root.transform.position);
+			model.transform.parent = root.transform;
+			model.AddComponent<MeshRenderer>();
+			a.actorModel = model;
+			return a;
 		}
 
 		/// <summary>An oblob from its prefab at the position.</summary>

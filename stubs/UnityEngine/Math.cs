@@ -32,6 +32,10 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
+		/// <summary>Component 0, 1 or 2 (x, y, z).</summary>
+		internal float this[int axis] { get { return axis == 0 ? x : axis == 1 ? y : z; } }
+		/// <summary>The vector that is d along the axis and 0 on the others.</summary>
+		internal static Vector3 along(int axis, float d) { return axis == 0 ? new Vector3(d, 0, 0) : axis == 1 ? new Vector3(0, d, 0) : new Vector3(0, 0, d); }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }

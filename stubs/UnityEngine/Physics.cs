@@ -10,8 +10,6 @@ namespace UnityEngine
 	{
 		public Vector3 min, max;
 		public Bounds(Vector3 center, Vector3 size) { min = center - size / 2f; max = center + size / 2f; }
-		public Vector3 center { get { return (min + max) / 2f; } }
-		public Vector3 size { get { return max - min; } }
 		public bool Intersects(Bounds o)
 		{
 			return min.x < o.max.x && max.x > o.min.x && min.y < o.max.y && max.y > o.min.y && min.z < o.max.z && max.z > o.min.z;
@@ -66,18 +64,17 @@ namespace UnityEngine
 			var solids = World.colliders().Where(c => !c.isTrigger && !(c is CharacterController) && c.transform.root != transform.root).ToList();
 			for (int axis = 0; axis < 3; axis++)
 			{
-				float d = axis == 0 ? motion.x : axis == 1 ? motion.y : motion.z;
+				float d = motion[axis];
 				if (d == 0f) continue;
-				Vector3 step = axis == 0 ? new Vector3(d, 0, 0) : axis == 1 ? new Vector3(0, d, 0) : new Vector3(0, 0, d);
 				Bounds before = bounds;
-				transform.position += step;
+				transform.position += Vector3.along(axis, d);
 				Bounds after = bounds;
 				foreach (Collider s in solids)
 				{
 					Bounds o = s.bounds;
 					if (!after.Intersects(o) || before.Intersects(o)) continue;
-					float back = d > 0 ? get(after.max, axis) - get(o.min, axis) : get(after.min, axis) - get(o.max, axis);
-					transform.position -= axis == 0 ? new Vector3(back, 0, 0) : axis == 1 ? new Vector3(0, back, 0) : new Vector3(0, 0, back);
+					float back = d > 0 ? after.max[axis] - o.min[axis] : after.min[axis] - o.max[axis];
+					transform.position -= Vector3.along(axis, back);
 					after = bounds;
 					flags |= axis == 1 ? (d < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
 					World.controllerHit(this, s, motion);
@@ -86,7 +83,6 @@ namespace UnityEngine
 			isGrounded = (flags & CollisionFlags.Below) != 0;
 			return flags;
 		}
-		static float get(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
 	}
 
 	public class Collision
@@ -136,10 +132,7 @@ namespace UnityEngine
 				bool miss = false;
 				for (int a = 0; a < 3 && !miss; a++)
 				{
-					float o = a == 0 ? ray.origin.x : a == 1 ? ray.origin.y : ray.origin.z;
-					float d = a == 0 ? ray.direction.x : a == 1 ? ray.direction.y : ray.direction.z;
-					float lo = a == 0 ? b.min.x : a == 1 ? b.min.y : b.min.z;
-					float hi = a == 0 ? b.max.x : a == 1 ? b.max.y : b.max.z;
+					float o = ray.origin[a], d = ray.direction[a], lo = b.min[a], hi = b.max[a];
 					if (Math.Abs(d) < 1e-8f) { if (o < lo || o > hi) miss = true; continue; }
 					float t1 = (lo - o) / d, t2 = (hi - o) / d;
 					if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
