@@ -47,13 +47,14 @@ namespace Host
 
 		public static Texture2D placeholder(string name) { return new Texture2D(64, 64) { name = name }; }
 
-		/// <summary>The scene's master sound player with its AudioSource.</summary>
-		public static managerSoundEffectPlay soundPlayer()
+		/// <summary>The scene's master sound player with its AudioSource, and a child player that takes what the busy master hands on.</summary>
+		public static managerSoundEffectPlay soundPlayer(bool master = true)
 		{
-			GameObject g = obj("SoundEffectPlayer");
+			GameObject g = obj(master ? "SoundEffectPlayer" : "ChildSoundEffectPlayer");
 			g.AddComponent<AudioSource>();
 			managerSoundEffectPlay p = g.AddComponent<managerSoundEffectPlay>();
-			p.masterAudio = true;
+			p.masterAudio = master;
+			if (master) p.childSoundPlayer = soundPlayer(false);
 			return p;
 		}
 	}

@@ -266,7 +266,7 @@ public class managerAIEnemy : MonoBehaviour {
 				}						
 				
 				manager.charCounterMove -= 30 * manager_actor.gameData.deltaTime;
-				if(manager.charCounterMove < 1){
+				if(manager.charCounterMove <= 1){
 					manager.charCounterMove = 0;
 					manager_actor.speedHorzCurrent = 0;
 				}

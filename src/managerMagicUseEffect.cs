@@ -56,7 +56,7 @@ public class managerMagicUseEffect : MonoBehaviour {
 					scaleZoom.z -= 0.3f * Time.deltaTime;
 					this.gameObject.transform.localScale = scaleZoom;
 					
-					if(scaleZoom.x < 1)
+					if(scaleZoom.x <= 1)
 					{scaleMode = 0;}
 				}
 			}

@@ -97,6 +97,11 @@ namespace Tests
 			Game.Tap(480, 320);
 			Assert.Equal("cursor2", MasterPlayer.clip.name);
 			Assert.True(MasterPlayer.isPlaying);
+			// A second sound in the same frame goes to the child player, not lost.
+			Data.soundManager.playSoundEffect(17);
+			Assert.Equal("cursor2", MasterPlayer.clip.name);
+			Assert.Equal("kill1", Data.soundManager.childSoundPlayer.audio.clip.name);
+			Assert.True(Data.soundManager.childSoundPlayer.audio.isPlaying);
 		}
 
 		[Fact]

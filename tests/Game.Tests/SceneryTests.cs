@@ -90,15 +90,17 @@ namespace Tests
 			Assert.Equal(size + 0.3f, magic.transform.localScale.x, 0.001f);
 			Assert.Equal(turn + 300f, magic.graphic.transform.eulerAngles.z, 0.1f);
 
-			// The magic swells to 1.5 and shrinks back to 1; the door stops after about 24 units.
-			float top = 0;
+			// The magic swells to 1.5, shrinks back to 1 and swells again; the door stops after about 24 units.
+			float top = 0, low = 2;
 			for (int i = 0; i < 240; i++)
 			{
 				World.Step();
 				top = System.Math.Max(top, magic.transform.localScale.x);
+				if (top > 1.49f) low = System.Math.Min(low, magic.transform.localScale.x);
 			}
 			Assert.InRange(top, 1.49f, 1.51f);
-			Assert.InRange(magic.transform.localScale.x, 0.99f, 1.001f);
+			Assert.InRange(low, 0.99f, 1.001f);
+			Assert.InRange(magic.transform.localScale.x, 1.49f, 1.51f);
 			Assert.InRange(door.transform.position.y, 43.9f, 44.2f);
 			Game.Wait(60);
 			Assert.InRange(door.transform.position.y, 43.9f, 44.2f);

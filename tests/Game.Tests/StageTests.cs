@@ -161,6 +161,8 @@ namespace Tests
 			Assert.True(Clones("EffectKlang").Length >= 1 && Clones("EffectBlock").Length >= 1);
 			Assert.True(Until(() => e.manager.charCounterMove > 1, 30));
 			Assert.Equal(10, Math.Abs(e.manager_actor.speedHorzCurrent));
+			// The 20-unit dash ends: the count and the speed go back to 0.
+			Assert.True(Until(() => e.manager.charCounterMove == 0 && e.manager_actor.speedHorzCurrent == 0, 60));
 
 			// Touching it hurts a hero once, knocks it back and leaves it invincible.
 			managerHero h = Hero(1);
