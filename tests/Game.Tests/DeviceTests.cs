@@ -39,6 +39,22 @@ namespace Tests
 			return c;
 		}
 
+		/// <summary>A treasure box holding gold that a hero of the class opens, with its model.</summary>
+		static managerTreasureBox TreasureBox(int classToOpen, Vector3 at)
+		{
+			managerTreasureBox box = null;
+			Place(g =>
+			{
+				Trigger(g, new Vector3(4, 6, 10));
+				box = Scenes.textured(g.AddComponent<managerTreasureBox>());
+				box.classToOpen = classToOpen;
+				box.itemStored = 1;
+				box.actorModel = Child(g, "Model", Vector3.zero);
+				box.actorModel.AddComponent<MeshRenderer>();
+			}, "TreasureBox", at, "Box");
+			return box;
+		}
+
 		/// <summary>Steps frames and returns the highest y the object reached.</summary>
 		static float Top(GameObject g, int frames)
 		{
@@ -214,16 +230,7 @@ namespace Tests
 		public void TreasureBoxReleasesItsGoldForTheHeroes()
 		{
 			Stage();
-			managerTreasureBox box = null;
-			Place(g =>
-			{
-				Trigger(g, new Vector3(4, 6, 10));
-				box = Scenes.textured(g.AddComponent<managerTreasureBox>());
-				box.classToOpen = 1;
-				box.itemStored = 1;
-				box.actorModel = Child(g, "Model", Vector3.zero);
-				box.actorModel.AddComponent<MeshRenderer>();
-			}, "TreasureBox", At(Hero1, 6), "Box");
+			managerTreasureBox box = TreasureBox(1, At(Hero1, 6));
 			int gold = Data.currentGold;
 			Assert.True(Until(() => Clones("pickup_gold").Length == 1, 60));
 			GameObject item = Clones("pickup_gold")[0];
@@ -314,7 +321,6 @@ namespace Tests
 			Stage(1);
 			managerLockedDoor door = null;
 			managerPowerPlatform platform = null;
-			managerTreasureBox box = null;
 			managerPerformAttackForcer forcer = null;
 			Place(g => { Trigger(g, new Vector3(4, 20, 10)); door = g.AddComponent<managerLockedDoor>(); }, "Door", At(Hero1, 4), "Door");
 			Place(g =>
@@ -325,15 +331,7 @@ namespace Tests
 				platform.walkBlock = Scenes.obj("WalkBlock", At(g, 0, 20));
 			}, "PowerPlatform", At(Hero1, 9));
 			GameObject mill = Place(g => { Trigger(g, new Vector3(4, 10, 10)); g.AddComponent<managerWindmillShuriken>(); }, "Windmill", At(Hero1, 14));
-			Place(g =>
-			{
-				Trigger(g, new Vector3(4, 6, 10));
-				box = Scenes.textured(g.AddComponent<managerTreasureBox>());
-				box.classToOpen = 4;
-				box.itemStored = 1;
-				box.actorModel = Child(g, "Model", Vector3.zero);
-				box.actorModel.AddComponent<MeshRenderer>();
-			}, "TreasureBox", At(Hero1, 19), "Box");
+			managerTreasureBox box = TreasureBox(4, At(Hero1, 19));
 			Place(g => { Trigger(g, new Vector3(4, 10, 10)); forcer = g.AddComponent<managerPerformAttackForcer>(); forcer.heroJobRequirements = 4; }, "Forcer", At(Hero1, 24));
 			float end = Hero1.transform.position.x + 26;
 			Assert.True(Until(() => Hero2.transform.position.x > end, 300));
