@@ -62,7 +62,7 @@ public class managerEffectAttack : MonoBehaviour
 	void updateTransform()
 	{
 		// For faceDirection 0, a positive movement.x is made negative.
-		if(faceDirection == 0 && movement.x > -1)
+		if(faceDirection == 0 && movement.x > 0)
 		{
 			movement.x *= -1;
 		}

@@ -116,10 +116,10 @@ public class aicontrol_bossDraquala : MonoBehaviour {
 				}
 				newTardiness.transform.Translate(new Vector3(addPosition.x, addPosition.y, addPosition.z));
 				
-				// When the rocks run out the boss returns to mode 0 but keeps its mode 1 stats, as
-				// they are not reapplied here.
+				// When the rocks run out the boss returns to mode 0 with its mode 0 stats.
 				if (rockAmmo < 1){
 					aiMode = 0;
+					updateSelfStats();
 				}
 			}
 		}

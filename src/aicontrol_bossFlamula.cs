@@ -55,8 +55,8 @@ public class aicontrol_bossFlamula : MonoBehaviour {
 
 	private void processAI()
 	{
-		// Only runs once returnToOriginalHeight has been cleared; this class never clears it, so
-		// the climb back applies only if something else does.
+		// Only runs once returnToOriginalHeight has been cleared, which the end of the vulnerable
+		// time does.
 		if(aiMode == 0 && returnToOriginalHeight == false)
 		{
 			manager_AI.manager_actor.actualSpeedVert = 28f;
@@ -81,7 +81,7 @@ public class aicontrol_bossFlamula : MonoBehaviour {
 			{
 				timerVulnerableTime = 0;
 				aiMode = 0;
-				returnToOriginalHeight = true;
+				returnToOriginalHeight = false;
 				manager_AI.manager_actor.flying = true;
 				controllerWavyFlight.enabled = true;
 				updateSelfStats();

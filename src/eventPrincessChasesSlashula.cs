@@ -68,8 +68,8 @@ public class eventPrincessChasesSlashula : MonoBehaviour
 			{
 				// The null test lets the scene run with no shooter assigned. Step 0 disables it
 				// later without that test, so it must be assigned by the time the princess reaches
-				// x 35.
-				if (manager_shootprojectile != null && manager_shootprojectile)
+				// x 35; only step 0 turns it on, so it stays off once the chase has stopped it.
+				if (eventStep == 0 && manager_shootprojectile != null && manager_shootprojectile)
 				{
 					manager_shootprojectile.enabled = true;
 				}

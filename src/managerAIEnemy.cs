@@ -217,11 +217,14 @@ public class managerAIEnemy : MonoBehaviour {
 				star.transform.Translate(new Vector3(0,0,-2));
 							
 			 
+				// Saved so the Update recoil countdown can restore the facing once recoil ends; a hit
+				// during recoil keeps the facing saved before it.
+				if(manager.status != 3){
+					rememberFaceDirection = manager_actor.faceDirection;
+				}
 				manager.status = 	3;
 				manager.timerDamageRecoil = 8;
 				manager.damageFaceDirection = currentAttack.attackDirection;			
-				// Saved so the Update recoil countdown can restore the facing once recoil ends.
-				rememberFaceDirection = manager_actor.faceDirection;
 				
 				manager_actor.faceDirection = 0;
 				

@@ -795,7 +795,6 @@ public class managerAIHero : MonoBehaviour {
 				
 				managerAtk.attackHealth = 1;
 				atkControl.timerLifespan = 30;
-				atkControl.movement = attackMove;
 				// With the target more than 4 units above or below, the shot angles 16 up or down
 				// and loses a quarter of its forward speed, e.g. 60 becomes 45.
 				if (manager.nearestEnemy != null) {
@@ -819,6 +818,7 @@ public class managerAIHero : MonoBehaviour {
 						}
 					}
 				}
+				atkControl.movement = attackMove;
 
 			}
 			
@@ -841,7 +841,6 @@ public class managerAIHero : MonoBehaviour {
 				atkControl.setTexture(gameData.list_playerAttackTextures[3]);
 				managerAtk.attackHealth = 1;
 				atkControl.timerLifespan = 30;
-				atkControl.movement = attackMove;
 				managerAtk.flipFaceDirection = false;
 				if (manager.nearestEnemy != null) {
 					//adjust angle if enemy is basically relatively above or below the widow
@@ -864,6 +863,7 @@ public class managerAIHero : MonoBehaviour {
 						}
 					}
 				}
+				atkControl.movement = attackMove;
 			}
 			
 			//fat guy attack sfx
@@ -1023,7 +1023,6 @@ public class managerAIHero : MonoBehaviour {
 				atkControl.setTexture(gameData.list_playerAttackTextures[8]);
 				managerAtk.attackHealth = 1;
 				atkControl.timerLifespan = 30;
-				atkControl.movement = attackMove;
 				timerAttackRecoil = 75;
 				
 				//adjust angle if enemy is basically relatively above or below the bolt
@@ -1048,6 +1047,7 @@ public class managerAIHero : MonoBehaviour {
 						}
 					}
 				}
+				atkControl.movement = attackMove;
 			}
 			
 			attackObj.transform.position = startPos;
@@ -1302,7 +1302,7 @@ public class managerAIHero : MonoBehaviour {
 				changeRotation.x = 0;
 				changeRotation.y = 0;
 				changeRotation.z = 0;
-				changeRotation.w = 0;
+				changeRotation.w = 1;
 				
 				manager.status = 0;
 				rotationChange = 0;
@@ -1334,7 +1334,7 @@ public class managerAIHero : MonoBehaviour {
 				changeRotation.x = 0;
 				changeRotation.y = 0;
 				changeRotation.z = 0;
-				changeRotation.w = 0;
+				changeRotation.w = 1;
 				
 				rotationXCounter = 0;
 				manager_actor.actorModel.transform.rotation = changeRotation;

@@ -163,13 +163,6 @@ public class managerActor : MonoBehaviour {
 						bool performWingflap = false;
 						float currentYpos = transform.position.y;
 						
-						// The sample is refreshed every other frame, so the comparison spans up to
-						// two frames of motion.
-						if(checkyprevious){
-							yprevious = currentYpos;
-						}
-						checkyprevious = !checkyprevious;
-						
 						if(Mathf.Abs(yprevious-currentYpos)<0.5f){
 							//this is needed to prevent wingflap from constantly 
 							//resetting seagull on lava or water or whatever
@@ -178,6 +171,13 @@ public class managerActor : MonoBehaviour {
 						else{
 							checkWingflapStuck = 0;
 						}
+						
+						// The sample is refreshed every other frame, after the comparison, so the
+						// comparison spans up to two frames of motion.
+						if(checkyprevious){
+							yprevious = currentYpos;
+						}
+						checkyprevious = !checkyprevious;
 						// About 55/30, near 1.8 seconds, of barely moving forces a flap and clears
 						// the stop-flying timer.
 						if(checkWingflapStuck>55){

@@ -55,8 +55,8 @@ public class managerAttackController : MonoBehaviour
 		this.gameData = managerGameData.Instance;
 		this.manager = this.gameObject.GetComponent(typeof(managerAttackZone)) as managerAttackZone;
 		this.actorModel.renderer.material.SetTexture("_MainTex", this.textureImage);
-		// An all-zero quaternion is used as the base rotation before each frame's tilt is applied.
-		this.newRotation = new Quaternion(0f, 0f, 0f, 0f);
+		// The identity quaternion is used as the base rotation before each frame's tilt is applied.
+		this.newRotation = new Quaternion(0f, 0f, 0f, 1f);
 	}
 
 	private void LateUpdate()

@@ -237,17 +237,17 @@ public class managerCamera : MonoBehaviour {
 				// Vertical speed equals the gap to the target height, so the camera eases in
 				// rather than snapping.
 				speedY = (newPosition.y - (targetObject.transform.position.y+cameraYOffset))*-1;
-				// Y never goes below 35; once the next step would reach it, the camera is held at
-				// 35.
-				if (newPosition.y+speedY*gameData.deltaTime <= 35) {
-					newPosition.y = 35;
-					speedY = 0;
-				}
 				float multiplierSpeedY = 1;
 				// Gaps larger than 6 triple the catch-up rate so fast falls or jumps stay in
 				// frame.
 				if (speedY > 6 || speedY < -6) {
 					multiplierSpeedY = 3;
+				}
+				// Y never goes below 35; once the next step would reach it, the camera is held at
+				// 35.
+				if (newPosition.y+speedY*gameData.deltaTime*multiplierSpeedY <= 35) {
+					newPosition.y = 35;
+					speedY = 0;
 				}
 				if (speedY > -0.1f && speedY < 0.1f) {
 				}

@@ -100,9 +100,9 @@ public class managerEndOfStage : MonoBehaviour
 	private void updateStageBestTime()
 	{
 		bool flag = false;
-		// The truncated time is compared but the ceiling is stored. For example, 41.3 seconds
-		// beats a best of 42 and is saved as 42.
-		if ((int)this.gameData.runningStageTime < this.gameData.currentBestTime)
+		// The ceiling is compared and stored. For example, 41.3 seconds is saved as 42 and beats
+		// only a best above 42.
+		if (Mathf.CeilToInt(this.gameData.runningStageTime) < this.gameData.currentBestTime)
 		{
 			this.gameData.displayBestTimeMessage = true;
 			int num = Mathf.CeilToInt(this.gameData.runningStageTime);

@@ -390,7 +390,8 @@ public class managerGameData : MonoBehaviour {
 			list_wyvernFragments[k] = saveData[2 * k] == "1" ? 1 : 0;
 		}
 		
-		audioPlayer = new AudioSource();
+		// Added to this object, so it is also the source that this.audio finds below.
+		audioPlayer = gameObject.AddComponent("AudioSource") as AudioSource;
 
 		touchPosition = Vector2.zero;
 

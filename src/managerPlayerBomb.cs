@@ -5,6 +5,7 @@ public class managerPlayerBomb : MonoBehaviour {
 	public managerActor manager_actor;
 	private managerGameData gameData;
 	public float detonateLifespan = 80;
+	private bool detonated;
 
 	// Use this for initialization
 	void Start () {
@@ -34,6 +35,9 @@ public class managerPlayerBomb : MonoBehaviour {
 	}
 
 	void detonate () {
+		// Goes off once, though several enemy colliders may touch it before the destroy.
+		if (detonated) return;
+		detonated = true;
 		gameData.playSoundEffect(13);
 		// Destroy is deferred to the end of the frame, so this object's transform and actor data
 		// are still read below.

@@ -35,9 +35,10 @@ namespace UnityEngine
 			World.destroyQueue.Add(obj);
 		}
 
+		/// <summary>As in Unity, a null (or never attached) object throws.</summary>
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			if (isNull(obj)) return;
+			if (isNull(obj)) throw new ArgumentNullException("target", "The Object you want to keep on load is null.");
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keptOnLoad = true;
 		}

@@ -9,6 +9,8 @@ namespace Tests
 		[Fact]
 		public void BootReachesTheTitleThroughSplashAndIntro()
 		{
+			// The game data's music source is a live one of its own, kept with it across loads.
+			Assert.Same(Data.audio, Data.audioPlayer);
 			Assert.True(Game.WaitFor("scene_splash1", 60));
 			Assert.True(Game.WaitFor("scene_cinematic1", 600));
 			Assert.True(Game.WaitFor("scene_title", 2000));

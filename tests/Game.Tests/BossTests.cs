@@ -135,10 +135,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraqualaHitBySwordStandsToThrowItsRocksThenHopsAgain()
+		{
+			Play("scene_world2_10", 3, 10);
+			managerEnemy e = Enemy;
+			int hop = e.charHopMax, speed = e.charSpeedMax;
+			Hit("Sword");
+			Assert.Equal(1, Mode);
+			Assert.Equal(new[] { 0, 0 }, new[] { e.charHopMax, e.charSpeedMax });
+			Assert.Equal(8, Spawned("hazard_smallrockIcy", 900, () => Mode == 0));
+			Assert.Equal(new[] { hop, speed }, new[] { e.charHopMax, e.charSpeedMax });
+		}
+
+		[Fact]
 		public void FlamulaShootsWhileFlyingAndAWaterHitGroundsItOpenForAWhile()
 		{
 			Play("scene_world5_10", 6, 10);
 			managerEnemy e = Enemy;
+			float top = Boss.transform.position.y;
 			Assert.True(Spawned("hazard_fireball", 100) > 0);
 			Hit("Water");
 			Assert.Equal(4, e.enemyHP);
@@ -148,6 +162,10 @@ namespace Tests
 			Assert.True(Until(() => Boss.transform.position.y < Scenes.GroundTop + 6f, 200));
 			Assert.Equal(0, Spawned("hazard_fireball", 60));
 			Assert.True(Until(() => Mode == 0, 560));
+			// It climbs back at 28 until it is above its start height.
+			World.Step();
+			Assert.Equal(28f, e.GetComponent<managerActor>().actualSpeedVert);
+			Assert.True(Until(() => Boss.transform.position.y > top, 60));
 			Assert.True(e.GetComponent<managerActor>().flying && e.GetComponent<aicontrol_wavyflight>().enabled);
 			Assert.False(e.targettable);
 			Assert.True(Spawned("hazard_fireball", 100) > 0);

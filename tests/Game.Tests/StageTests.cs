@@ -127,6 +127,39 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AFlyingWizardFlapsOnlyOnceItFallsFast()
+		{
+			Data.equippedPower1 = 11;
+			Data.enforceHeroFlying = true;
+			Play(2, 1);
+			UnityEngine.Object.Destroy(Enemy.gameObject);
+			managerActor a = Referee.Hero1.GetComponent<managerActor>();
+			Assert.True(a.flying && a.flyWithWingFlap);
+			// Gravity only lowers its vertical speed; a flap, which must wait for a fall faster than -10, raises it.
+			int early = 0;
+			for (int i = 0; i < 600; i++)
+			{
+				float before = a.speedVertCurrent;
+				World.Step();
+				if (a.speedVertCurrent > before && before >= -10) early++;
+			}
+			Assert.Equal(0, early);
+		}
+
+		[Fact]
+		public void ABombTouchedByTwoEnemiesAtOnceGoesOffOnce()
+		{
+			Play(2, 1);
+			GameObject bomb = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Gameplay/Combat/PlayerBomb"));
+			bomb.transform.position = new Vector3(30, 30, 0);
+			Game.Wait(2);
+			Scene(() => { for (int i = 0; i < 2; i++) Trigger(Scenes.obj("Enemy" + i, bomb.transform.position, "Enemy"), new Vector3(4, 4, 4)); });
+			World.Step();
+			Assert.Equal(1, Clones("EffectExplode").Length);
+			Assert.Equal(1, Clones("EffectExplodeSmoke").Length);
+		}
+
+		[Fact]
 		public void EnemiesTakeDamageByWeaknessBlockCounterDashDieAndHurtOnContact()
 		{
 			Play(2, 1);

@@ -184,6 +184,7 @@ namespace Tests
 
 			// She takes the knight's power, runs on, and the blast takes her and Slashula.
 			Assert.True(Until(() => chase.eventStep == 3, 200));
+			Assert.False(chase.manager_shootprojectile.enabled);
 			Assert.Equal(1, princess.GetComponent<managerHero>().charClass);
 			Assert.Equal(0, Data.selectedNewPowerup);
 			Assert.True(chase.managerMainHero.allowHeroCinematicLock);
