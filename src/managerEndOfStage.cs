@@ -102,10 +102,10 @@ public class managerEndOfStage : MonoBehaviour
 		bool flag = false;
 		// The ceiling is compared and stored. For example, 41.3 seconds is saved as 42 and beats
 		// only a best above 42.
-		if (Mathf.CeilToInt(this.gameData.runningStageTime) < this.gameData.currentBestTime)
+		int num = Mathf.CeilToInt(this.gameData.runningStageTime);
+		if (num < this.gameData.currentBestTime)
 		{
 			this.gameData.displayBestTimeMessage = true;
-			int num = Mathf.CeilToInt(this.gameData.runningStageTime);
 			this.gameData.currentBestTime = num;
 			flag = true;
 		}
